@@ -1,0 +1,135 @@
+using System;
+using System.Reflection;
+
+namespace IxneNia
+{
+    public static class Debug
+    {
+        /// <summary>
+        /// Reflects over public properties recursively; any exception is appended to the partial
+        /// text, so this never throws.
+        /// </summary>
+        public static string ProtoToString(object Instance)
+        {
+            string str = "";
+            try
+            {
+                if (Instance != null)
+                {
+                    foreach (PropertyInfo proInst in Instance.GetType().GetProperties())
+                    {
+                        object value = proInst.GetValue(Instance);
+                        string sep = "";
+                        string v = "";
+                        string retspace = "";
+                        if (value != null)
+                        {
+                            // Framework types are printed as values; other classes are recursed
+                            // into.
+                            if (proInst.PropertyType.FullName.StartsWith("System."))
+                            {
+                                // protobuf-net "xxxSpecified" flags are skipped so dumps show only
+                                // real fields.
+                                if (proInst.Name.EndsWith("Specified")) continue;
+
+                                if (String.Compare(proInst.PropertyType.FullName, "System.Byte[]", true) == 0)
+                                {
+                                    sep = ": \"";
+                                    byte[] b = (byte[]) proInst.GetValue(Instance);
+                                    // Byte fields are shown as Windows-1252 text in quotes, e.g.
+                                    // {0x41,0x42} prints as "AB".
+                                    v = IxneNia.ProtoConvert.Bytes2String(b);
+                                    retspace = "\" ";
+                                }
+                                else if (proInst.PropertyType.FullName.StartsWith("System.Collections.Generic") && proInst.PropertyType.IsGenericType)
+                                {
+                                    Type type = proInst.PropertyType.GetGenericArguments()[0];
+                                    MethodInfo item = proInst.PropertyType.GetMethod("get_Item");
+                                    if (item == null)
+                                    {
+                                        // Fallback indexer lookup; if neither indexer nor Count
+                                        // exists, only the type name is printed.
+                                        item = proInst.PropertyType.GetMethod("getItem");
+                                    }
+
+                                    PropertyInfo property2 = proInst.PropertyType.GetProperty("Count");
+                                    if ((property2 != null) && (item != null))
+                                    {
+                                        int num = (int) property2.GetValue(value, null);
+                                        if (num > 0)
+                                        {
+                                            for (int i = 0; i < num; i++)
+                                            {
+                                                object obj3 = item.Invoke(value, new object[] { i });
+                                                if (type.FullName.StartsWith("System.Byte[]"))
+                                                {
+                                                    byte[] buffer2 = (byte[]) obj3;
+                                                    str = str + "\"" + proInst.Name + ": " + IxneNia.ProtoConvert.Bytes2String(buffer2) + "\" ";
+                                                }
+                                                else if (type.BaseType == typeof(object))
+                                                {
+                                                    str = str + proInst.Name + " { " + ProtoToString(obj3) + "} ";
+                                                }
+                                                else
+                                                {
+                                                    str = str + proInst.Name + ": " + obj3.ToString() + " ";
+                                                }
+                                            }
+                                        }
+                                    }
+                                    else
+                                    {
+                                        sep = ": ";
+                                        v = proInst.PropertyType.FullName;
+                                        retspace = " ";
+                                    }
+                                }
+                                else
+                                {
+                                    sep = ": ";
+                                    v = proInst.GetValue(Instance).ToString();
+                                    retspace = " ";
+                                }
+                            }
+                            else if (proInst.PropertyType.BaseType == typeof(object))
+                            {
+                                sep = " { ";
+                                v = ProtoToString(proInst.GetValue(Instance));
+                                // An empty nested message still prints as "name { } " rather than
+                                // being dropped.
+                                if (v.Length == 0)
+                                {
+                                    sep = " {";
+                                    v = " ";
+                                }
+
+                                retspace = "} ";
+                            }
+                            else
+                            {
+                                sep = ": ";
+                                v = proInst.GetValue(Instance).ToString();
+                                retspace = " ";
+                            }
+
+                            // Empty values, including empty strings and empty lists, are omitted
+                            // entirely.
+                            if (v.Length > 0)
+                            {
+                                str = str + proInst.Name + sep + v + retspace;
+                            }
+                        }
+                    }
+                }
+            }
+            catch (Exception e)
+            {
+                str = str + "\n [" + e.GetType().ToString() + "] " + e.Message + "\n" + e.StackTrace;
+                if (e.InnerException != null)
+                    str = str + "\n InnerException [" + e.InnerException.GetType().ToString() + "] " + e.InnerException.Message + "\n" + e.InnerException.StackTrace;
+            }
+
+            return str;
+        }
+    }
+}
