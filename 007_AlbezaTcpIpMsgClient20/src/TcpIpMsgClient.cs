@@ -4,15 +4,10 @@ using System.Text;
 using System.Net.Sockets;
 using System.Threading;
 using System.Timers;
+using AlbezaLogNET10;
 
 namespace AlbezaTcpIpMsgClient20
 {
-    #region Using directives
-
-    using AlbezaLogNET10;
-
-    #endregion
-
     #region Delegates
 
     public delegate void XmlMessageReceived(String strXmlMessage);
