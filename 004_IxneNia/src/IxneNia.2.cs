@@ -100,6 +100,9 @@ namespace IxneNia {
             
         [ProtoBuf.ProtoEnumAttribute(Name=@"CONNECTION_REC", Value=7)]
         CONNECTION_REC = 7,
+            
+        [ProtoBuf.ProtoEnumAttribute(Name=@"CONNECTION_PRIMARY", Value=8)]
+        CONNECTION_PRIMARY = 8,
     }
     
     /// <summary>

@@ -64,7 +64,19 @@ namespace IxneNia
         CTIACTION_UNHOLD = 13,
             
         [global::ProtoBuf.ProtoEnum(Name = @"CTIACTION_PICKUP", Value = 14)]
-        CTIACTION_PICKUP = 14
+        CTIACTION_PICKUP = 14,
+            
+        [global::ProtoBuf.ProtoEnum(Name = @"CTIACTION_MUTE", Value = 15)]
+        CTIACTION_MUTE = 15,
+            
+        [global::ProtoBuf.ProtoEnum(Name = @"CTIACTION_UNMUTE", Value = 16)]
+        CTIACTION_UNMUTE = 16,
+            
+        [global::ProtoBuf.ProtoEnum(Name = @"CTIACTION_SILENTMONITOR", Value = 17)]
+        CTIACTION_SILENTMONITOR = 17,
+            
+        [global::ProtoBuf.ProtoEnum(Name = @"CTIACTION_SETDEVICESTATE", Value = 18)]
+        CTIACTION_SETDEVICESTATE = 18
     }
         
     [global::ProtoBuf.ProtoContract(Name = @"eCTIProviderStatus")]
@@ -272,7 +284,7 @@ namespace IxneNia
         
         /// <summary>
         /// TwosComplement writes the enum number as a plain varint, and the eCTIAction values 0 to
-        /// 14 each fit in one byte.
+        /// 18 each fit in one byte.
         /// </summary>
         [global::ProtoBuf.ProtoMember(3, IsRequired = false, Name=@"action", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
         public eCTIAction action

@@ -187,15 +187,15 @@ namespace NorviVan.CTIServiceAdapter
       AlbezaLogNET10.AlbezaLogNET10.Log("VLB", "CTIProtobufService.cs", 'T',
         string.Format("THREAD ID: {0}, METHOD: {1}", System.Threading.Thread.CurrentThread.ManagedThreadId, "HandleEvents"));
 
-      // Only heartbeat and CTI protocols are accepted here; any other protocol throws, and the
+      // Only common and CTI protocols are accepted here; any other protocol throws, and the
       // worker loop logs that and moves on.
       EAlbezaProtocol eProtocolName = CheckProtocol(byProtocolId);
 
-      if (eProtocolName == EAlbezaProtocol.PROTOCOL_HEARTBEAT)
+      if (eProtocolName == EAlbezaProtocol.PROTOCOL_COMMON)
       {
         // send it to the base and exit
         base.TcpIpMsgClient_OnProtoBufferMessageReceived(byProtocolId, arrBuffer, lSize);
-        // Heartbeats are left entirely to the base class and never reach the CTI events.
+        // Common messages are left entirely to the base class and never reach the CTI events.
         return;
       }
       else if (eProtocolName == EAlbezaProtocol.PROTOCOL_CTI)
@@ -347,13 +347,13 @@ namespace NorviVan.CTIServiceAdapter
     }
 
     /// <summary>
-    /// Only a call entering ALERTING is recorded; other states leave the list unchanged, and
+    /// Only a call entering NEWCALL is recorded; other states leave the list unchanged, and
     /// nothing removes entries, so a handle stays known for the life of this service and a repeated
-    /// ALERTING adds a duplicate.
+    /// NEWCALL adds a duplicate.
     /// </summary>
     private void UpdateCallHistory(byte[] arrCallHandle, eCTICallState eNewState)
     {
-      if (eCTICallState.ALERTING == eNewState)
+      if (eCTICallState.CTICALLSTATE_NEWCALL == eNewState)
       {
         // A_Alerting
         this.m_listActiveCalls.Add(ProtoConvert.Bytes2String(arrCallHandle));
@@ -518,19 +518,19 @@ namespace NorviVan.CTIServiceAdapter
       msgDeviceInfo.extension = this.m_arrActiveExtension;
       // This is the set of actions the device is announced as able to perform.
       msgDeviceInfo.device_capabilities.AddRange(new List<eCTIAction> {
-        eCTIAction.ANSWER,
-        eCTIAction.CLEAR,
-        eCTIAction.CONFERENCE,
-        eCTIAction.CONSULT,
-        eCTIAction.HOLD,
-        eCTIAction.MAKE_CALL,
-        eCTIAction.MUTE,
-        eCTIAction.RETRIEVE,
-        eCTIAction.SEND_DTMF,
-        eCTIAction.SET_DEVICE_STATE,
-        eCTIAction.SILENT_MONITOR,
-        eCTIAction.TRANSFER,
-        eCTIAction.UNMUTE
+        eCTIAction.CTIACTION_ANSWER,
+        eCTIAction.CTIACTION_HANGUP,
+        eCTIAction.CTIACTION_THREEPARTYCONF,
+        eCTIAction.CTIACTION_SETUPTRANSFER,
+        eCTIAction.CTIACTION_HOLD,
+        eCTIAction.CTIACTION_DIAL,
+        eCTIAction.CTIACTION_MUTE,
+        eCTIAction.CTIACTION_UNHOLD,
+        eCTIAction.CTIACTION_GENERATEDIGITS,
+        eCTIAction.CTIACTION_SETDEVICESTATE,
+        eCTIAction.CTIACTION_SILENTMONITOR,
+        eCTIAction.CTIACTION_BLINDTRANSFER,
+        eCTIAction.CTIACTION_UNMUTE
       });
       // Exactly one device is announced per connection request, and its extension is the same
       // array stored for later messages.
@@ -668,7 +668,7 @@ namespace NorviVan.CTIServiceAdapter
     #endregion // SEND Methods
 
     /// <summary>
-    /// True only for handles sent in an ALERTING call update through SendCallUpdate; handles seen
+    /// True only for handles sent in a NEWCALL call update through SendCallUpdate; handles seen
     /// only in server messages are never recorded.
     /// </summary>
     public bool IsCallCreated(string strCallHandle)

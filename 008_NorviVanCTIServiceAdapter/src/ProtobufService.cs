@@ -191,7 +191,7 @@ namespace NorviVan.CTIServiceAdapter
 
             //--------
             //  Set the message type.
-            msgGeneric.message_type = GenericCommonMessage.MessageType.MESSAGE_TYPE_CONNECTION_REQUEST;
+            msgGeneric.message_type = GenericCommonMessage.MessageType.CONNECTIONREQUEST;
 
             //--------
             //  Copy the specified parameters.
@@ -203,10 +203,10 @@ namespace NorviVan.CTIServiceAdapter
 
             //--------
             //  Send the message to the Melmevia service.
-            if (false == Send(msgGeneric, EAlbezaProtocol.PROTOCOL_TCP_IP))
+            if (false == Send(msgGeneric, EAlbezaProtocol.PROTOCOL_COMMON))
             {
                 // The message type enum formats as its member name, so the text reads, for
-                // example, "MESSAGE_TYPE_CONNECTION_REQUEST message cannot be sent to the Melmevia
+                // example, "CONNECTIONREQUEST message cannot be sent to the Melmevia
                 // service."
                 throw new CTIServiceException(string.Format(CultureInfo.CurrentCulture, ERROR_SENDING_MESSAGE, msgGeneric.message_type));
             }
@@ -218,7 +218,7 @@ namespace NorviVan.CTIServiceAdapter
 
             //--------
             //  Set the message type.
-            msgGeneric.message_type = GenericCommonMessage.MessageType.MESSAGE_TYPE_CONNECTION_RESPONSE;
+            msgGeneric.message_type = GenericCommonMessage.MessageType.CONNECTIONRESPONSE;
 
             //--------
             //  Copy the specified parameters.
@@ -230,7 +230,7 @@ namespace NorviVan.CTIServiceAdapter
 
             //--------
             //  Send the message to the Melmevia service.
-            if (false == Send(msgGeneric, EAlbezaProtocol.PROTOCOL_TCP_IP))
+            if (false == Send(msgGeneric, EAlbezaProtocol.PROTOCOL_COMMON))
             {
                 throw new CTIServiceException(string.Format(CultureInfo.CurrentCulture, ERROR_SENDING_MESSAGE, msgGeneric.message_type));
             }
@@ -242,7 +242,7 @@ namespace NorviVan.CTIServiceAdapter
 
             //--------
             //  Set the message type.
-            msgGeneric.message_type = GenericCommonMessage.MessageType.MESSAGE_TYPE_CONNECTION_INFO;
+            msgGeneric.message_type = GenericCommonMessage.MessageType.CONNECTIONINFO;
 
             //--------
             //  Copy the specified parameters.
@@ -254,7 +254,7 @@ namespace NorviVan.CTIServiceAdapter
 
             //--------
             //  Send the message to the Melmevia service.
-            if (false == Send(msgGeneric, EAlbezaProtocol.PROTOCOL_TCP_IP))
+            if (false == Send(msgGeneric, EAlbezaProtocol.PROTOCOL_COMMON))
             {
                 throw new CTIServiceException(string.Format(CultureInfo.CurrentCulture, ERROR_SENDING_MESSAGE, msgGeneric.message_type));
             }
@@ -266,7 +266,7 @@ namespace NorviVan.CTIServiceAdapter
 
             //--------
             //  Set the message type.
-            msgGeneric.message_type = GenericCommonMessage.MessageType.MESSAGE_TYPE_CUSTOM_MESSAGE;
+            msgGeneric.message_type = GenericCommonMessage.MessageType.CUSTOMMESSAGE;
 
             //--------
             //  Copy the specified parameters.
@@ -278,7 +278,7 @@ namespace NorviVan.CTIServiceAdapter
 
             //--------
             //  Send the message to the Melmevia service.
-            if (false == Send(msgGeneric, EAlbezaProtocol.PROTOCOL_TCP_IP))
+            if (false == Send(msgGeneric, EAlbezaProtocol.PROTOCOL_COMMON))
             {
                 throw new CTIServiceException(string.Format(CultureInfo.CurrentCulture, ERROR_SENDING_MESSAGE, msgGeneric.message_type));
             }
@@ -290,7 +290,7 @@ namespace NorviVan.CTIServiceAdapter
 
             //--------
             //  Set the message type.
-            msgGeneric.message_type = GenericCommonMessage.MessageType.MESSAGE_TYPE_CUSTOM_MESSAGE_RESPONSE;
+            msgGeneric.message_type = GenericCommonMessage.MessageType.CUSTOMMESSAGERESPONSE;
 
             //--------
             //  Copy the specified parameters.
@@ -302,7 +302,7 @@ namespace NorviVan.CTIServiceAdapter
 
             //--------
             //  Send the message to the Melmevia service.
-            if (false == Send(msgGeneric, EAlbezaProtocol.PROTOCOL_TCP_IP))
+            if (false == Send(msgGeneric, EAlbezaProtocol.PROTOCOL_COMMON))
             {
                 throw new CTIServiceException(string.Format(CultureInfo.CurrentCulture, ERROR_SENDING_MESSAGE, msgGeneric.message_type));
             }
@@ -314,7 +314,7 @@ namespace NorviVan.CTIServiceAdapter
 
             //--------
             //  Set the message type.
-            msgGeneric.message_type = GenericCommonMessage.MessageType.MESSAGE_TYPE_CTI_ACTION;
+            msgGeneric.message_type = GenericCommonMessage.MessageType.CTIACTION;
 
             //--------
             //  Copy the specified parameters.
@@ -326,7 +326,7 @@ namespace NorviVan.CTIServiceAdapter
 
             //--------
             //  Send the message to the Melmevia service.
-            if (false == Send(msgGeneric, EAlbezaProtocol.PROTOCOL_TCP_IP))
+            if (false == Send(msgGeneric, EAlbezaProtocol.PROTOCOL_COMMON))
             {
                 throw new CTIServiceException(string.Format(CultureInfo.CurrentCulture, ERROR_SENDING_MESSAGE, msgGeneric.message_type));
             }
@@ -338,7 +338,7 @@ namespace NorviVan.CTIServiceAdapter
 
             //--------
             //  Set the message type.
-            msgGeneric.message_type = GenericCommonMessage.MessageType.MESSAGE_TYPE_CTI_ACTION_RESPONSE;
+            msgGeneric.message_type = GenericCommonMessage.MessageType.CTIACTIONRESPONSE;
 
             //--------
             //  Copy the specified parameters.
@@ -350,7 +350,7 @@ namespace NorviVan.CTIServiceAdapter
 
             //--------
             //  Send the message to the Melmevia service.
-            if (false == Send(msgGeneric, EAlbezaProtocol.PROTOCOL_TCP_IP))
+            if (false == Send(msgGeneric, EAlbezaProtocol.PROTOCOL_COMMON))
             {
                 throw new CTIServiceException(string.Format(CultureInfo.CurrentCulture, ERROR_SENDING_MESSAGE, msgGeneric.message_type));
             }
@@ -431,7 +431,7 @@ namespace NorviVan.CTIServiceAdapter
             {
                 //--------
                 //  Protocol using Google Protocol Buffer:
-                case EAlbezaProtocol.PROTOCOL_TCP_IP:
+                case EAlbezaProtocol.PROTOCOL_COMMON:
                     {
                         //--------
                         //  Deserializes the specified buffer to a message object to be handled
@@ -447,7 +447,7 @@ namespace NorviVan.CTIServiceAdapter
                         {
                             //--------
                             //  Connection Request.
-                            case GenericCommonMessage.MessageType.MESSAGE_TYPE_CONNECTION_REQUEST:
+                            case GenericCommonMessage.MessageType.CONNECTIONREQUEST:
                                 {
                                     // The sub-message is passed on as deserialized; if the sender
                                     // set the type but left this field empty, subscribers may get
@@ -458,7 +458,7 @@ namespace NorviVan.CTIServiceAdapter
 
                             //--------
                             //  Connection Response.
-                            case GenericCommonMessage.MessageType.MESSAGE_TYPE_CONNECTION_RESPONSE:
+                            case GenericCommonMessage.MessageType.CONNECTIONRESPONSE:
                                 {
                                     HandleConnectionResponse(msgCommon.connection_response);
                                     break;
@@ -466,7 +466,7 @@ namespace NorviVan.CTIServiceAdapter
 
                             //--------
                             //  Connection Info.
-                            case GenericCommonMessage.MessageType.MESSAGE_TYPE_CONNECTION_INFO:
+                            case GenericCommonMessage.MessageType.CONNECTIONINFO:
                                 {
                                     HandleConnectionInfo(msgCommon.connection_info);
                                     break;
@@ -474,7 +474,7 @@ namespace NorviVan.CTIServiceAdapter
 
                             //--------
                             // Custom Message.
-                            case GenericCommonMessage.MessageType.MESSAGE_TYPE_CUSTOM_MESSAGE:
+                            case GenericCommonMessage.MessageType.CUSTOMMESSAGE:
                                 {
                                     HandleCustomMessage(msgCommon.custom_message);
                                     break;
@@ -482,7 +482,7 @@ namespace NorviVan.CTIServiceAdapter
 
                             //--------
                             //  Custom Message Response.
-                            case GenericCommonMessage.MessageType.MESSAGE_TYPE_CUSTOM_MESSAGE_RESPONSE:
+                            case GenericCommonMessage.MessageType.CUSTOMMESSAGERESPONSE:
                                 {
                                     HandleCustomMessageResponse(msgCommon.custom_message_response);
                                     break;
@@ -490,7 +490,7 @@ namespace NorviVan.CTIServiceAdapter
 
                             //--------
                             // Melmevia CTI Message Requests.
-                            case GenericCommonMessage.MessageType.MESSAGE_TYPE_CTI_ACTION:
+                            case GenericCommonMessage.MessageType.CTIACTION:
                                 {
                                     HandleCTIAction(msgCommon.cti_action);
                                     break;
@@ -498,7 +498,7 @@ namespace NorviVan.CTIServiceAdapter
 
                             //--------
                             //  Melmevia CTI Message Responses.
-                            case GenericCommonMessage.MessageType.MESSAGE_TYPE_CTI_ACTION_RESPONSE:
+                            case GenericCommonMessage.MessageType.CTIACTIONRESPONSE:
                                 {
                                     HandleCTIActionResponse(msgCommon.cti_action_response);
                                     break;
