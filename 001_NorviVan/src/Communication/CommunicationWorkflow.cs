@@ -1,3 +1,4 @@
+using AlbezaLogNET10;
 namespace NorviVan.Communication
 {
     using System;
@@ -7,7 +8,6 @@ namespace NorviVan.Communication
     using Microsoft.Lync.Model.Conversation;
     using Microsoft.Win32;
 
-    using AlbezaLogNET10;
     using AlbezaPbCTIProtocol;
     using IxneNia;
 
@@ -437,7 +437,7 @@ namespace NorviVan.Communication
                             this.OnCTIDetailedStatus ("DEVICE STATUS: ON HOOK - Registered");
 
                             // send initial update.
-                            m_ctiService.SendDeviceUpdate(eCTIDeviceState.eCTIDeviceStateOnHook, eCTIDeviceEvent.eCTIDeviceEventInService, false);
+                            m_ctiService.SendDeviceUpdate(eCTIDeviceState.CTIDEVSTATE_ONHOOK, eCTIDeviceEvent.CTIDEVEVENT_ONHOOK, false);
                         }
                     }
                     else
@@ -502,50 +502,50 @@ namespace NorviVan.Communication
             {
                 switch (msgCTIAction.action)
                 {
-                    case eCTIAction.eCTIActionMakeCall:
+                    case eCTIAction.CTIACTION_DIAL:
                         // Destinations and call handles arrive as bytes and are turned into
                         // strings before use.
                         m_lyncEndpoint.CreateNewConversation(ProtoConvert.Bytes2String(msgCTIAction.destination));
                         break;
-                    case eCTIAction.eCTIActionAnswerCall:
+                    case eCTIAction.CTIACTION_ANSWER:
                         m_lyncEndpoint.AcceptConversation(ProtoConvert.Bytes2String(msgCTIAction.active_call_handle));
                         break;
-                    case eCTIAction.eCTIActionDropCall:
+                    case eCTIAction.CTIACTION_HANGUP:
                         m_lyncEndpoint.EndConversation(ProtoConvert.Bytes2String(msgCTIAction.active_call_handle));
                         break;
-                    case eCTIAction.eCTIActionGenerateDigits:
+                    case eCTIAction.CTIACTION_GENERATEDIGITS:
                         m_lyncEndpoint.SendDtmfTonesToConversation(ProtoConvert.Bytes2String(msgCTIAction.active_call_handle), ProtoConvert.Bytes2String(msgCTIAction.digits));
                         break;
-                    case eCTIAction.eCTIActionHold:
+                    case eCTIAction.CTIACTION_HOLD:
                         m_lyncEndpoint.PutConversationOnHold(ProtoConvert.Bytes2String(msgCTIAction.active_call_handle));
                         break;
-                    case eCTIAction.eCTIActionUnhold:
+                    case eCTIAction.CTIACTION_UNHOLD:
                         m_lyncEndpoint.RetrieveConversationFromHold(ProtoConvert.Bytes2String(msgCTIAction.active_call_handle));
                         break;
-                    case eCTIAction.eCTIActionSwap:
+                    case eCTIAction.CTIACTION_SWAP:
                         m_lyncEndpoint.SwapConversations(ProtoConvert.Bytes2String(msgCTIAction.active_call_handle), ProtoConvert.Bytes2String(msgCTIAction.held_call_handle));
                         break;
                     // Complete and CompleteTransfer both end in a consultative transfer between
                     // the active and the held call.
-                    case eCTIAction.eCTIActionComplete:
+                    case eCTIAction.CTIACTION_THREEPARTYCONF:
                         m_lyncEndpoint.ConsultativeTransfer(ProtoConvert.Bytes2String(msgCTIAction.active_call_handle), ProtoConvert.Bytes2String(msgCTIAction.held_call_handle));
                         break;
-                    case eCTIAction.eCTIActionBlindTransfer:
+                    case eCTIAction.CTIACTION_BLINDTRANSFER:
                         m_lyncEndpoint.TransferActiveConversationTo(ProtoConvert.Bytes2String(msgCTIAction.destination));
                         break;
-                    case eCTIAction.eCTIActionConsultation:
+                    case eCTIAction.CTIACTION_SETUPTRANSFER:
                         m_lyncEndpoint.HoldAndCreateNewConversation(ProtoConvert.Bytes2String(msgCTIAction.destination));
                         break;
-                    case eCTIAction.eCTIActionCompleteTransfer:
+                    case eCTIAction.CTIACTION_COMPLETETRANSFER:
                         m_lyncEndpoint.ConsultativeTransfer(ProtoConvert.Bytes2String(msgCTIAction.active_call_handle), ProtoConvert.Bytes2String(msgCTIAction.held_call_handle));
                         break;
-                    case eCTIAction.eCTIActionMerge:
+                    case eCTIAction.CTIACTION_MERGE:
                         m_lyncEndpoint.MergeConversationsIntoConference(ProtoConvert.Bytes2String(msgCTIAction.active_call_handle), ProtoConvert.Bytes2String(msgCTIAction.held_call_handle));
                         break;
-                    case eCTIAction.eCTIActionForward:
+                    case eCTIAction.CTIACTION_DEFLECT:
                         m_lyncEndpoint.ForwardConversationTo(ProtoConvert.Bytes2String(msgCTIAction.active_call_handle), ProtoConvert.Bytes2String(msgCTIAction.destination));
                         break;
-                    case eCTIAction.eCTIActionPickup:
+                    case eCTIAction.CTIACTION_PICKUP:
                         // Pickup and unknown actions are only logged, yet still answered as
                         // successful below.
                         AlbezaLogNET10.AlbezaLogNET10.Log("VLB", "CommunicationWorkflow.cs", (System.Char)'w', "CTI: pickup action currently not supported.");
@@ -607,7 +607,7 @@ namespace NorviVan.Communication
                 if (CTIServiceConnected)
                 {
                     this.OnCTIDetailedStatus("DEVICE STATUS: ON HOOK - Lync connected");
-                    m_ctiService.SendDeviceUpdate(eCTIDeviceState.eCTIDeviceStateOnHook, eCTIDeviceEvent.eCTIDeviceEventInService, false);
+                    m_ctiService.SendDeviceUpdate(eCTIDeviceState.CTIDEVSTATE_ONHOOK, eCTIDeviceEvent.CTIDEVEVENT_ONHOOK, false);
                 }
             }
             catch (CTIServiceException)
@@ -628,7 +628,7 @@ namespace NorviVan.Communication
                 if (CTIServiceConnected)
                 {
                     this.OnCTIDetailedStatus("DEVICE STATUS: OUTOFSERVICE - Lync disconnected");
-                    m_ctiService.SendDeviceUpdate(eCTIDeviceState.eCTIDeviceStateOutOfService, eCTIDeviceEvent.eCTIDeviceEventOutOfService, false);
+                    m_ctiService.SendDeviceUpdate(eCTIDeviceState.CTIDEVSTATE_OUT_OF_SERVICE, eCTIDeviceEvent.CTIDEVEVENT_OUT_OF_SERVICE, false);
                 }
             }
             catch (CTIServiceException)
@@ -672,13 +672,13 @@ namespace NorviVan.Communication
                                 // An outgoing call is reported as offered, then the device as
                                 // busy, then originated, delivered and established, all at once
                                 // while it is still connecting.
-                                m_ctiService.SendCallUpdate(call.CallHandle, eCTICallState.eCTICallStateOffered);
+                                m_ctiService.SendCallUpdate(call.CallHandle, eCTICallState.CTICALLSTATE_NEWCALL);
                                 this.OnCTIDetailedStatus("DEVICE STATUS: BUSY - Connecting (outgoing call)");
-                                m_ctiService.SendDeviceUpdate(eCTIDeviceState.eCTIDeviceStateBusy, eCTIDeviceEvent.eCTIDeviceEventBusy, call.IsForwarded);
+                                m_ctiService.SendDeviceUpdate(eCTIDeviceState.CTIDEVSTATE_BUSY, eCTIDeviceEvent.CTIDEVEVENT_BUSY, call.IsForwarded);
 
-                                m_ctiService.SendCallUpdate(call.CallHandle, eCTICallState.eCTICallStateOriginated, eCTICallEvent.eCTICallEventOriginated);  // outbound calls only.
-                                m_ctiService.SendCallUpdate(call.CallHandle, eCTICallState.eCTICallStateDelivered, eCTICallEvent.eCTICallEventDelivered);    // outbound calls only.
-                                m_ctiService.SendCallUpdate(call.CallHandle, eCTICallState.eCTICallStateEstablished, eCTICallEvent.eCTICallEventEstablished, eCTICallReason.eCTICallReasonDirect, eCTICallOrigin.eCTICallOriginInternal, call.CallerId, call.CalledId);  // outbound calls only.
+                                m_ctiService.SendCallUpdate(call.CallHandle, eCTICallState.CTICALLSTATE_DIALING, eCTICallEvent.CTICALLEVENT_DIALING);  // outbound calls only.
+                                m_ctiService.SendCallUpdate(call.CallHandle, eCTICallState.CTICALLSTATE_RINGBACK, eCTICallEvent.CTICALLEVENT_RINGBACK);    // outbound calls only.
+                                m_ctiService.SendCallUpdate(call.CallHandle, eCTICallState.CTICALLSTATE_CONNECTED, eCTICallEvent.CTICALLEVENT_CONNECTED, eCTICallReason.CTICALLREASON_DIRECT, eCTICallOrigin.CTICALLORIGIN_INTERNAL, call.CallerId, call.CalledId);  // outbound calls only.
                             }
                         }
                         break;
@@ -696,11 +696,11 @@ namespace NorviVan.Communication
 
                         // Incoming calls get offered, ringing and accepted; busy follows only when
                         // the call connects.
-                        m_ctiService.SendCallUpdate(call.CallHandle, eCTICallState.eCTICallStateOffered);  // inbound calls only.
+                        m_ctiService.SendCallUpdate(call.CallHandle, eCTICallState.CTICALLSTATE_NEWCALL);  // inbound calls only.
                         this.OnCTIDetailedStatus("DEVICE STATUS: RINGING - Notified (incoming call)");
-                        m_ctiService.SendDeviceUpdate(eCTIDeviceState.eCTIDeviceStateRinging, eCTIDeviceEvent.eCTIDeviceEventRinging, call.IsForwarded);
+                        m_ctiService.SendDeviceUpdate(eCTIDeviceState.CTIDEVSTATE_RINGING, eCTIDeviceEvent.CTIDEVEVENT_RINGING, call.IsForwarded);
 
-                        m_ctiService.SendCallUpdate(call.CallHandle, eCTICallState.eCTICallStateAccepted, eCTICallEvent.eCTICallEventAccepted, eCTICallReason.eCTICallReasonDirect, eCTICallOrigin.eCTICallOriginExternal, call.CallerId, call.CalledId);
+                        m_ctiService.SendCallUpdate(call.CallHandle, eCTICallState.CTICALLSTATE_OFFERING, eCTICallEvent.CTICALLEVENT_OFFERING, eCTICallReason.CTICALLREASON_DIRECT, eCTICallOrigin.CTICALLORIGIN_EXTERNAL, call.CallerId, call.CalledId);
                         break;
                     }
                     case ModalityState.Connected:
@@ -712,10 +712,10 @@ namespace NorviVan.Communication
                             // reported.
                             if (m_ctiService.IsCallCreated(call.CallHandle) == false)
                             {
-                                m_ctiService.SendCallUpdate(call.CallHandle, eCTICallState.eCTICallStateOffered);
+                                m_ctiService.SendCallUpdate(call.CallHandle, eCTICallState.CTICALLSTATE_NEWCALL);
                             }
 
-                            m_ctiService.SendCallUpdate(call.CallHandle, eCTICallState.eCTICallStateConferenced, eCTICallEvent.eCTICallEventTransferred, eCTICallReason.eCTICallReasonTransferReceived, call.ConnectedId, call.TransferredById);
+                            m_ctiService.SendCallUpdate(call.CallHandle, eCTICallState.CTICALLSTATE_CONNECTED, eCTICallEvent.CTICALLEVENT_OTHERPARTYTRANSFER, eCTICallReason.CTICALLREASON_TRANSFER, call.ConnectedId, call.TransferredById);
                         }
                         else
                         {
@@ -724,7 +724,7 @@ namespace NorviVan.Communication
                             if (call.Direction == ELyncCallDirection.CALL_DIRECTION_INCOMING)
                             {
                                 this.OnCTIDetailedStatus("DEVICE STATUS: BUSY - Connected (incoming call)");
-                                m_ctiService.SendDeviceUpdate(eCTIDeviceState.eCTIDeviceStateBusy, eCTIDeviceEvent.eCTIDeviceEventBusy, call.IsForwarded);
+                                m_ctiService.SendDeviceUpdate(eCTIDeviceState.CTIDEVSTATE_BUSY, eCTIDeviceEvent.CTIDEVEVENT_BUSY, call.IsForwarded);
                             }
 
                             // A connected call the service has never heard of is given a full
@@ -737,7 +737,7 @@ namespace NorviVan.Communication
                             else
                             {
                                 // should be a hold retrieve operation ...
-                                m_ctiService.SendCallUpdate(call.CallHandle, eCTICallState.eCTICallStateConferenced, eCTICallEvent.eCTICallEventConferenced, call.ConnectedId);  // hold reconnection.
+                                m_ctiService.SendCallUpdate(call.CallHandle, eCTICallState.CTICALLSTATE_CONNECTED, eCTICallEvent.CTICALLEVENT_CONNECTED, call.ConnectedId);  // hold reconnection.
                             }
                         }
                         break;
@@ -756,12 +756,12 @@ namespace NorviVan.Communication
                         // hold, not as another transfer.
                         if (call.OnHoldPendTransfer)
                         {
-                            m_ctiService.SendCallUpdate(call.CallHandle, eCTICallState.eCTICallStateTransferOriginated, eCTICallEvent.eCTICallEventTransferOriginated);
+                            m_ctiService.SendCallUpdate(call.CallHandle, eCTICallState.CTICALLSTATE_ONHOLDPENDTRANS, eCTICallEvent.CTICALLEVENT_SETUPTRANSFER);
                             call.OnHoldPendTransfer = false;
                         }
                         else
                         {
-                            m_ctiService.SendCallUpdate(call.CallHandle, eCTICallState.eCTICallStateConferenceOriginated, eCTICallEvent.eCTICallEventConferenceOriginated);  // hold initialization.
+                            m_ctiService.SendCallUpdate(call.CallHandle, eCTICallState.CTICALLSTATE_ONHOLD, eCTICallEvent.CTICALLEVENT_ONHOLD);  // hold initialization.
                         }
 
                         break;
@@ -771,7 +771,7 @@ namespace NorviVan.Communication
                         // Forwarding is reported as a transfer only for outgoing calls.
                         if (call.Direction == ELyncCallDirection.CALL_DIRECTION_OUTGOING)
                         {
-                            m_ctiService.SendCallUpdate(call.CallHandle, eCTICallState.eCTICallStateTransferOriginated, eCTICallEvent.eCTICallEventTransferOriginated);
+                            m_ctiService.SendCallUpdate(call.CallHandle, eCTICallState.CTICALLSTATE_ONHOLDPENDTRANS, eCTICallEvent.CTICALLEVENT_SETUPTRANSFER);
                         }
                         else
                         {
@@ -809,19 +809,19 @@ namespace NorviVan.Communication
             {
                 // in this scenario we can't send a real sequence, as in ordinary sequences (with notification), it should be
                 // sequence allowed by TServer ...
-                m_ctiService.SendCallUpdate(call.CallHandle, eCTICallState.eCTICallStateOffered);
+                m_ctiService.SendCallUpdate(call.CallHandle, eCTICallState.CTICALLSTATE_NEWCALL);
 
                 if (call.Direction == ELyncCallDirection.CALL_DIRECTION_INCOMING)
                 {
                     // Progress report for TESTCTIServer
-                    m_ctiService.SendCallUpdate(call.CallHandle, eCTICallState.eCTICallStateAccepted, eCTICallEvent.eCTICallEventAccepted, eCTICallReason.eCTICallReasonDirect, eCTICallOrigin.eCTICallOriginExternal, call.CallerId, call.CalledId);
+                    m_ctiService.SendCallUpdate(call.CallHandle, eCTICallState.CTICALLSTATE_OFFERING, eCTICallEvent.CTICALLEVENT_OFFERING, eCTICallReason.CTICALLREASON_DIRECT, eCTICallOrigin.CTICALLORIGIN_EXTERNAL, call.CallerId, call.CalledId);
                 }
                 else if (call.Direction == ELyncCallDirection.CALL_DIRECTION_OUTGOING)
                 {
                     // Progress report for TESTCTIServer
-                    m_ctiService.SendCallUpdate(call.CallHandle, eCTICallState.eCTICallStateOriginated, eCTICallEvent.eCTICallEventOriginated);  // outbound calls only.
-                    m_ctiService.SendCallUpdate(call.CallHandle, eCTICallState.eCTICallStateDelivered, eCTICallEvent.eCTICallEventDelivered);    // outbound calls only.
-                    m_ctiService.SendCallUpdate(call.CallHandle, eCTICallState.eCTICallStateEstablished, eCTICallEvent.eCTICallEventEstablished, eCTICallReason.eCTICallReasonDirect, eCTICallOrigin.eCTICallOriginInternal, call.CallerId, call.CalledId);  // outbound calls only.
+                    m_ctiService.SendCallUpdate(call.CallHandle, eCTICallState.CTICALLSTATE_DIALING, eCTICallEvent.CTICALLEVENT_DIALING);  // outbound calls only.
+                    m_ctiService.SendCallUpdate(call.CallHandle, eCTICallState.CTICALLSTATE_RINGBACK, eCTICallEvent.CTICALLEVENT_RINGBACK);    // outbound calls only.
+                    m_ctiService.SendCallUpdate(call.CallHandle, eCTICallState.CTICALLSTATE_CONNECTED, eCTICallEvent.CTICALLEVENT_CONNECTED, eCTICallReason.CTICALLREASON_DIRECT, eCTICallOrigin.CTICALLORIGIN_INTERNAL, call.CallerId, call.CalledId);  // outbound calls only.
                 }
                 else
                 {
@@ -831,7 +831,7 @@ namespace NorviVan.Communication
                     return;
                 }
 
-                m_ctiService.SendCallUpdate(call.CallHandle, eCTICallState.eCTICallStateConferenced, eCTICallEvent.eCTICallEventConferenced, call.ConnectedId);  // Progress report for TESTCTIServer
+                m_ctiService.SendCallUpdate(call.CallHandle, eCTICallState.CTICALLSTATE_CONNECTED, eCTICallEvent.CTICALLEVENT_CONNECTED, call.ConnectedId);  // Progress report for TESTCTIServer
             }
             catch (CTIServiceException)
             {
@@ -856,8 +856,8 @@ namespace NorviVan.Communication
 
             try
             {
-                m_ctiService.SendCallUpdate(call.CallHandle, eCTICallState.eCTICallStateReleased, eCTICallEvent.eCTICallEventReleased);
-                m_ctiService.SendCallUpdate(call.CallHandle, eCTICallState.eCTICallStateCleared, eCTICallEvent.eCTICallEventCleared);
+                m_ctiService.SendCallUpdate(call.CallHandle, eCTICallState.CTICALLSTATE_DISCONNECTED, eCTICallEvent.CTICALLEVENT_DISCONNECTED);
+                m_ctiService.SendCallUpdate(call.CallHandle, eCTICallState.CTICALLSTATE_IDLE, eCTICallEvent.CTICALLEVENT_IDLE);
 
                 // The ending call is excluded from the check, so the device goes on hook only when
                 // no other conversation remains.
@@ -869,7 +869,7 @@ namespace NorviVan.Communication
                 {
                     this.OnCTIDetailedStatus("DEVICE STATUS: ON HOOK - last call ended");
                      // no calls, device should be on-hook.
-                    m_ctiService.SendDeviceUpdate(eCTIDeviceState.eCTIDeviceStateOnHook, eCTIDeviceEvent.eCTIDeviceEventInService, call.IsForwarded);
+                    m_ctiService.SendDeviceUpdate(eCTIDeviceState.CTIDEVSTATE_ONHOOK, eCTIDeviceEvent.CTIDEVEVENT_ONHOOK, call.IsForwarded);
                 }
             }
             catch (CTIServiceException)

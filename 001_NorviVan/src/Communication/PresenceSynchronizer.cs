@@ -201,7 +201,7 @@ namespace NorviVan.Communication
             {
                 HandleAvailability(newAvailability, strActivity, strActivityId, listLocales);
             }
-            catch (CommunicationException)
+            catch (NortaVoException)
             {
                 // A communication failure with the agent service is reported as the client being
                 // disconnected, not rethrown. This assumes a handler is attached to
@@ -331,7 +331,7 @@ namespace NorviVan.Communication
             // The presence change below happens even when the contact is unknown.
             if (m_listMelmeviaContacts.TryGetValue(message.ContactId, out contact))
             {
-                contact.CurrentStatus = EContactStatus.WrapUp;
+                contact.CurrentStatus = EContactStatus.WRAPUP;
             }
 
             if (Settings.Default.Presence_Handle_WrapUp)
@@ -923,7 +923,7 @@ namespace NorviVan.Communication
             // An empty status is treated as None, which the switch below ignores.
             if (String.IsNullOrEmpty(message.AgentStatus))
             {
-                agentStatus = EAgentStatus.None;
+                agentStatus = EAgentStatus.UNKNOWN;
             }
             else if (!Enum.TryParse(message.AgentStatus, out agentStatus))
             {
@@ -941,13 +941,13 @@ namespace NorviVan.Communication
 
             switch (agentStatus)
             {
-                case EAgentStatus.Ready:
+                case EAgentStatus.FREE:
                     HandleAgentStatusFree(availability, strActualStatus);
                     break;
-                case EAgentStatus.Logout:
+                case EAgentStatus.LOGGEDOFF:
                     // Only Lync-based logout allowed.
                     break;
-                case EAgentStatus.Pause:
+                case EAgentStatus.PAUSE:
                     HandleAgentStatusPause(message);
                     break;
                 default:
@@ -1070,46 +1070,46 @@ namespace NorviVan.Communication
         {
             // Voice and IVR types map to none and leave presence alone. Unlisted types do the same
             // through the default branch.
-            EContactTypeGroup contactTypeGroup = EContactTypeGroup.none;
+            EContactTypeGroup contactTypeGroup = EContactTypeGroup.CALL;
             switch (contactType)
             {
-                case EContactType.classic:
-                case EContactType.preview:
-                case EContactType.progressive:
-                case EContactType.predictive:
-                case EContactType.voicecallback:
-                case EContactType.voip:
-                case EContactType.ivrOutbound:
-                case EContactType.ivrInbound:
-                case EContactType.ivrIA:
-                case EContactType.ivrPA:
-                    contactTypeGroup = EContactTypeGroup.none;
+                case EContactType.CCININTERN:
+                case EContactType.CCINEXTERN:
+                case EContactType.ININTERN:
+                case EContactType.INEXTERN:
+                case EContactType.OUTINTERN:
+                case EContactType.OUTEXTERN:
+                case EContactType.CCOUTINTERNBYAGENT:
+                case EContactType.CCOUTEXTERNBYAGENT:
+                case EContactType.CCOUTINTERNBYCAMPAIGN:
+                case EContactType.CCOUTEXTERNBYCAMPAIGN:
+                    contactTypeGroup = EContactTypeGroup.CALL;
                     break;
 
-                case EContactType.email:
-                    contactTypeGroup = EContactTypeGroup.email;
+                case EContactType.CCEMAILIN:
+                    contactTypeGroup = EContactTypeGroup.EMAIL;
                     break;                
 
-                case EContactType.faxInbound:
-                case EContactType.faxOutbound:
-                case EContactType.faxBroadcast:
-                case EContactType.faxBroadcastOutbound:
-                case EContactType.faxBroadcastCampaign:
-                case EContactType.faxBroadcastProcessOutbound:
-                case EContactType.faxBroadcastTestmode:
-                case EContactType.faxBroadcastTestOutbound:
-                    contactTypeGroup = EContactTypeGroup.fax;
+                case EContactType.CCFAXININTERN:
+                case EContactType.CCFAXINEXTERN:
+                case EContactType.FAXOUTINTERN:
+                case EContactType.FAXOUTEXTERN:
+                case EContactType.CCFAXOUTINTERNBYAGENT:
+                case EContactType.CCFAXOUTEXTERNBYAGENT:
+                case EContactType.FAXININTERN:
+                case EContactType.FAXINEXTERN:
+                    contactTypeGroup = EContactTypeGroup.FAX;
                     break;
 
-                case EContactType.webChat:
-                case EContactType.callbackChat:
-                case EContactType.chat_Proxy:
-                case EContactType.personalChat_SCAB:
-                case EContactType.personalChat_SCAM:
-                case EContactType.personalChat_SCAV:
-                case EContactType.chatOutbound:
-                case EContactType.chatOutbound_Proxy:
-                    contactTypeGroup = EContactTypeGroup.webchat;
+                case EContactType.CCCHATINEXTERN:
+                case EContactType.CCCHATININTERN:
+                case EContactType.CCCHATOUTINTERNBYAGENT:
+                case EContactType.CCCHATOUTEXTERNBYAGENT:
+                case EContactType.CHATOUTINTERN:
+                case EContactType.CHATOUTEXTERN:
+                case EContactType.CHATININTERN:
+                case EContactType.CHATINEXTERN:
+                    contactTypeGroup = EContactTypeGroup.CHAT;
                     break;
 
                 default:
@@ -1127,10 +1127,10 @@ namespace NorviVan.Communication
         {
             // Presence is set when the contact information arrives, whatever its status, so
             // repeated information for one contact sets it again.
-            if (contactTypeGroup == EContactTypeGroup.none)
+            if (contactTypeGroup == EContactTypeGroup.CALL)
                 return;
 
-            if (contactTypeGroup == EContactTypeGroup.email)
+            if (contactTypeGroup == EContactTypeGroup.EMAIL)
             {
                 if (Settings.Default.Presence_Handle_Email)
                 {
@@ -1147,7 +1147,7 @@ namespace NorviVan.Communication
                     }
                 }
             }
-            else if (contactTypeGroup == EContactTypeGroup.fax)
+            else if (contactTypeGroup == EContactTypeGroup.FAX)
             {
                 if (Settings.Default.Presence_Handle_Fax)
                 {
@@ -1164,7 +1164,7 @@ namespace NorviVan.Communication
                     }
                 }
             }
-            else if (contactTypeGroup == EContactTypeGroup.webchat)
+            else if (contactTypeGroup == EContactTypeGroup.CHAT)
             {
                 if (Settings.Default.Presence_Handle_Chat)
                 {

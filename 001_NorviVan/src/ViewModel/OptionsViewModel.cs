@@ -794,7 +794,7 @@ namespace NorviVan.ViewModel
 
             if (!regIpRawAddress.IsMatch(strIpAddress) && !regIpRfc1035Address.IsMatch(strIpAddress))
             {
-                return string.Format(CultureInfo.CurrentCulture, Resources.Validation_InvalidSipAddress, strFieldName);
+                return string.Format(CultureInfo.CurrentCulture, Resources.Validation_InvalidIpAddress, strFieldName);
             }
 
             return string.Empty;
