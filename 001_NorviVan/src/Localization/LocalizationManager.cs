@@ -17,7 +17,6 @@ namespace NorviVan.Localization
 
         public static CultureInfo UICulture
         {
-            get { return Resources.Culture ?? Thread.CurrentThread.CurrentUICulture; }
             set
             {
                 Resources.Culture = value;

@@ -68,8 +68,12 @@ namespace NorviVan.ViewModel
         {
             get
             {
-                if (m_bCTIServiceConnected && m_bCTIServiceMonitored) { return Resources.CTI_State_Connected; }
-                return m_bCTIServiceConnected ? Resources.CTI_State_NotMonitored : Resources.CTI_State_Disconnected;
+                switch (CTIServiceStatus)
+                {
+                    case EServiceStatus.SERVICE_STATUS_CONNECTED: return Resources.CTI_State_Connected;
+                    case EServiceStatus.SERVICE_STATUS_ALMOST_CONNECTED: return Resources.CTI_State_NotMonitored;
+                    default: return Resources.CTI_State_Disconnected;
+                }
             }
         }
 
