@@ -436,11 +436,8 @@ namespace SollaDor
 				try
 				{
 					//Fill message header.
-					nMessageSize = (uint)(3 + 4 + strXmlMessage.Length + 1);
+					nMessageSize = (uint)(3 + 4 + Encoding.UTF8.GetByteCount(strXmlMessage) + 1);
 					message = new byte[nMessageSize];
-					// The encoder writes UTF-8 into a buffer sized by character count, so a
-					// non-ASCII character overflows the buffer and throws ArgumentException, which
-					// is not caught here.
 					Encoding.UTF8.GetBytes("XML", 0, 3, message, 0);
 
 					//Fill message length (all data without head and checksum).

@@ -177,11 +177,35 @@ namespace Microsoft.Lync.Model.Conversation
         }
 
         /// <summary>
-        /// Completes without changing either conversation.
+        /// This conversation's remote participants join the given one, which becomes an
+        /// established conference; this conversation then ends.
         /// </summary>
         public IAsyncResult BeginMerge(Conversation conversation, ModalityTypes modalityTypes, AsyncCallback callback, object state)
         {
-            return LyncAsyncResult.Complete(callback, state);
+            foreach (Participant participant in Participants)
+            {
+                if (!participant.IsSelf)
+                {
+                    Participant added = new Participant(conversation, participant.Contact, false);
+                    conversation.Participants.Add(added);
+                    EventHandler<ParticipantCollectionChangedEventArgs> addedHandler = conversation.ParticipantAdded;
+                    if (addedHandler != null)
+                    {
+                        addedHandler(conversation, new ParticipantCollectionChangedEventArgs(added));
+                    }
+                }
+            }
+
+            conversation.Properties[ConversationProperty.ConferenceStatus] = ConferenceEscalationProgress.ConferenceEstablished;
+            EventHandler<ConversationPropertyChangedEventArgs> handler = conversation.PropertyChanged;
+            if (handler != null)
+            {
+                handler(conversation, new ConversationPropertyChangedEventArgs(ConversationProperty.ConferenceStatus, ConferenceEscalationProgress.ConferenceEstablished));
+            }
+
+            IAsyncResult result = LyncAsyncResult.Complete(callback, state);
+            End();
+            return result;
         }
 
         public void EndMerge(IAsyncResult result)
@@ -217,6 +241,12 @@ namespace Microsoft.Lync.Model.Conversation
 
     public class ConversationPropertyChangedEventArgs : EventArgs
     {
+        internal ConversationPropertyChangedEventArgs(ConversationProperty property, object value)
+        {
+            Property = property;
+            Value = value;
+        }
+
         public ConversationProperty Property { get; private set; }
         public object Value { get; private set; }
     }
@@ -243,6 +273,11 @@ namespace Microsoft.Lync.Model.Conversation
 
     public class ParticipantCollectionChangedEventArgs : EventArgs
     {
+        internal ParticipantCollectionChangedEventArgs(Participant participant)
+        {
+            Participant = participant;
+        }
+
         public Participant Participant { get; private set; }
     }
 

@@ -19,8 +19,8 @@ namespace NorviVan.Tests
                 client.OnBinaryMessageReceived += (type, id, buffer, size) => { lock (received) received.Add(type + "/" + id + "/" + Encoding.ASCII.GetString(buffer, 0, (int)size)); };
                 Assert.True(client.Connect("127.0.0.1", server.Port, 60000));
 
-                Assert.True(client.SendXmlMessage("<HELLO/>"));
-                byte[] expected = Loopback.XmlFrame("<HELLO/>");
+                Assert.True(client.SendXmlMessage("<NAME>Müller</NAME>"));
+                byte[] expected = Loopback.XmlFrame("<NAME>Müller</NAME>");
                 Assert.Equal(expected, server.Receive(expected.Length));
 
                 Assert.True(client.SendBinaryMessage("BIN", "AB", Encoding.ASCII.GetBytes("data"), 4));

@@ -37,7 +37,14 @@ namespace NorviVan.ViewModel
         internal CommunicatorViewModel(CommunicationWorkflow workflow)
         {
             m_workflow = workflow;
-            m_workflow.OnCTIServiceStateChanged += (bConnected) => { m_bCTIServiceConnected = bConnected; UpdateServicesState(); };
+            m_workflow.OnCTIServiceStateChanged += (bConnected) =>
+            {
+                // A registration belongs to one connection: a lost, reset or new connection is not
+                // monitored until the service registers again; a repeated "connected" keeps it.
+                if (!bConnected || !m_bCTIServiceConnected) { m_bCTIServiceMonitored = false; }
+                m_bCTIServiceConnected = bConnected;
+                UpdateServicesState();
+            };
             m_workflow.OnCTIServiceMonitoredChanged += (bMonitored) => { m_bCTIServiceMonitored = bMonitored; UpdateServicesState(); };
             m_workflow.OnMelmeviaClientStateChanged += (bConnected) => { m_bMelmeviaClientConnected = bConnected; UpdateServicesState(); };
             m_workflow.OnLyncClientStateChanged += (bConnected) => { m_bLyncClientConnected = bConnected; UpdateServicesState(); };
