@@ -920,7 +920,7 @@ namespace NorviVan.Communication
         private void HandleAgentStatus(UpdateAgentStatusMessage message)
         {
             EAgentStatus agentStatus;
-            // An empty status is treated as None, which the switch below ignores.
+            // An empty status is treated as UNKNOWN, which the switch below ignores.
             if (String.IsNullOrEmpty(message.AgentStatus))
             {
                 agentStatus = EAgentStatus.UNKNOWN;
@@ -1068,7 +1068,7 @@ namespace NorviVan.Communication
         /// <returns>Contact type group.</returns>
         private static EContactTypeGroup GetContactTypeGroup(EContactType contactType)
         {
-            // Voice and IVR types map to none and leave presence alone. Unlisted types do the same
+            // Call types map to CALL and leave presence alone. Unlisted types do the same
             // through the default branch.
             EContactTypeGroup contactTypeGroup = EContactTypeGroup.CALL;
             switch (contactType)
