@@ -192,6 +192,13 @@ namespace NorviVan
 
         private void Application_Exit(object sender, ExitEventArgs e)
         {
+            // A second instance never started the workflow nor imported the configuration, so it
+            // leaves both to the running instance.
+            if (m_mutex == null)
+            {
+                return;
+            }
+
             // The workflow is disposed before the configuration is exported.
             CommunicationWorkflow.Instance.Dispose();
 

@@ -47,8 +47,12 @@ namespace Microsoft.Lync.Model.Conversation.AudioVideo
             return true;
         }
 
+        /// <summary>
+        /// Connecting, then Connected, as an answered call.
+        /// </summary>
         public IAsyncResult BeginConnect(AsyncCallback callback, object state)
         {
+            SetState(ModalityState.Connecting);
             return Complete(ModalityState.Connected, callback, state);
         }
 

@@ -78,6 +78,10 @@ namespace Microsoft.Lync.Model
             return LyncAsyncResult.Complete(callback, state);
         }
 
+        public void EndPublishContactInformation(IAsyncResult result)
+        {
+        }
+
         /// <summary>
         /// The stand-in has no custom states, in any language.
         /// </summary>

@@ -652,6 +652,7 @@ namespace NorviVan.Communication
                     {
                         // Conference legs are skipped in the connecting state, and transferred
                         // calls are only logged here; their CTI updates come when they connect.
+                        // An accepted incoming call was already reported when it was notified.
                         if (call.IsInConference == false)
                         {
                             if (call.IsTransferred)
@@ -662,10 +663,10 @@ namespace NorviVan.Communication
                                 }
                                 else
                                 {
-                                    AlbezaLogNET10.AlbezaLogNET10.Log("VLB", "CommunicationWorkflow.cs", (System.Char)'i', string.Format(CultureInfo.CurrentCulture, "LYNC: New outgoing call to {0} (transferred by {1}).", call.CalledId, call.ConnectedId));
+                                    AlbezaLogNET10.AlbezaLogNET10.Log("VLB", "CommunicationWorkflow.cs", (System.Char)'i', string.Format(CultureInfo.CurrentCulture, "LYNC: New outgoing call to {0} (transferred by {1}).", call.ConnectedId, call.CalledId));
                                 }
                             }
-                            else
+                            else if (call.Direction == ELyncCallDirection.CALL_DIRECTION_OUTGOING)
                             {
                                 AlbezaLogNET10.AlbezaLogNET10.Log("VLB", "CommunicationWorkflow.cs", (System.Char)'i', string.Format(CultureInfo.CurrentCulture, "LYNC: New outgoing call to {0}.", call.CalledId));
 
@@ -687,7 +688,7 @@ namespace NorviVan.Communication
                     {
                         if (call.IsTransferred)
                         {
-                            AlbezaLogNET10.AlbezaLogNET10.Log("VLB", "CommunicationWorkflow.cs", (System.Char)'i', string.Format(CultureInfo.CurrentCulture, "LYNC: New incoming call from {0} (transferred by {1}).", call.CallerId, call.ConnectedId));
+                            AlbezaLogNET10.AlbezaLogNET10.Log("VLB", "CommunicationWorkflow.cs", (System.Char)'i', string.Format(CultureInfo.CurrentCulture, "LYNC: New incoming call from {0} (transferred by {1}).", call.ConnectedId, call.CallerId));
                         }
                         else
                         {
@@ -928,6 +929,8 @@ namespace NorviVan.Communication
                 m_ctiService.OnServiceDisconnected       -= new CTIProtobufService.ServiceDisconnected(m_ctiService_OnServiceDisconnected);
                 m_ctiService.OnConnectionResponseReceived-= new CTIProtobufService.ConnectionResponseReceived(m_ctiService_OnConnectionResponseReceived);
                 m_ctiService.OnCTIActionReceived         -= new CTIProtobufService.CTIActionReceived(m_ctiService_OnCTIActionReceived);
+                m_ctiService.OnRegisterReceived          -= new CTIProtobufService.RegisterReceived(m_ctiService_OnRegisterReceived);
+                m_ctiService.OnUnregisterReceived        -= new CTIProtobufService.UnregisterReceived(m_ctiService_OnUnregisterReceived);
                 m_ctiService.OnRegisterOkReceived        -= new CTIProtobufService.RegisterOkReceived(m_ctiService_OnRegisterOkReceived);
                 m_ctiService.OnRegisterFailedReceived    -= new CTIProtobufService.RegisterFailedReceived(m_ctiService_OnRegisterFailedReceived);
                 m_ctiService.OnCtiErrorReceived          -= new CTIProtobufService.CtiErrorReceived(m_ctiService_OnCtiErrorReceived);

@@ -58,7 +58,7 @@ namespace NorviVan.Communication
         private readonly string[] LYNC_BERIGHTBACK_STATES = new string[] { "Be right back", 
                                                  "Bin gleich zurück", 
                                                  "Zo terug", 
-                                                 "De retour dans queulques minutes" };
+                                                 "De retour dans quelques minutes" };
         private readonly string[] LYNC_OFFWORK_STATES = new string[] { "Off work", 
                                                  "Nicht bei der Arbeit", 
                                                  "Niet op het werk", 

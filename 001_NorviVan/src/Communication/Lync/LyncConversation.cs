@@ -52,6 +52,7 @@ namespace NorviVan.Communication.Lync
 		private int m_nOnHoldTimeout;
 		private Timer m_timerOnHold;
 		private bool m_bHoldStateHandled;
+		private readonly object m_lockOnHold = new object();
 
 		private ConferenceEscalationProgress m_eConferenceStatus;
 		private string m_strConferenceInviterId;
@@ -662,8 +663,8 @@ namespace NorviVan.Communication.Lync
 		}
 
 		/// <summary>
-		/// Mirrors ParticipantAdded; the handler is removed only when the IM modality is still not
-		/// disconnected.
+		/// Mirrors ParticipantAdded; the handler is removed whatever the IM modality's state, as it
+		/// may already be disconnected when the participant leaves.
 		/// </summary>
 		private void m_conversation_ParticipantRemoved(object sender, ParticipantCollectionChangedEventArgs e)
 		{
@@ -671,7 +672,7 @@ namespace NorviVan.Communication.Lync
 			{
 				InstantMessageModality IM = e.Participant.Modalities[ModalityTypes.InstantMessage] as InstantMessageModality;
 
-				if (IM != null && IM.State != ModalityState.Disconnected)
+				if (IM != null)
 				{
 					IM.InstantMessageReceived -= new EventHandler<MessageSentEventArgs>(m_instantMessage_InstantMessageReceived);
 				}
@@ -748,7 +749,10 @@ namespace NorviVan.Communication.Lync
 		/// </summary>
 		internal void HandleAVModalityStateChanged(ModalityState newState)
 		{
-			this.m_bHoldStateHandled = true;
+			lock (this.m_lockOnHold)
+			{
+				this.m_bHoldStateHandled = true;
+			}
 
 			if (this.m_audioVideo == null)
 			{
@@ -784,8 +788,8 @@ namespace NorviVan.Communication.Lync
 			{
 				// Connecting can be reported more than once per call; only the first one sets
 				// direction and parties. A known conference inviter means someone else pulled this
-				// user in, so the call counts as incoming; otherwise the local user is dialling
-				// out.
+				// user in, and an earlier Notified means the user accepts a ringing call, so the
+				// call counts as incoming; otherwise the local user is dialling out.
 				case ModalityState.Connecting:
 
 					if (this.m_bAlreadyConnecting == true)
@@ -797,7 +801,7 @@ namespace NorviVan.Communication.Lync
 
 					this.m_bAlreadyConnecting = true;
 
-					if (string.IsNullOrEmpty(this.m_strConferenceInviterId) == false)
+					if (string.IsNullOrEmpty(this.m_strConferenceInviterId) == false || this.m_bAlreadyNotified == true)
 					{
 						this.m_eCallDirection = ELyncCallDirection.CALL_DIRECTION_INCOMING;
 					}
@@ -851,10 +855,18 @@ namespace NorviVan.Communication.Lync
 				// ms yields only Connected.
 				case ModalityState.OnHold:
 
-					this.m_bHoldStateHandled = false;
-					// Each hold replaces the previous timer reference; Timeout.Infinite as period
-					// makes the timer fire exactly once.
-					this.m_timerOnHold = new Timer(this.m_timerOnHold_Occured, null, this.m_nOnHoldTimeout, Timeout.Infinite);
+					lock (this.m_lockOnHold)
+					{
+						this.m_bHoldStateHandled = false;
+						// Each hold disposes and replaces the previous timer, so an earlier hold
+						// cannot report early; Timeout.Infinite as period makes the timer fire
+						// exactly once.
+						if (this.m_timerOnHold != null)
+						{
+							this.m_timerOnHold.Dispose();
+						}
+						this.m_timerOnHold = new Timer(this.m_timerOnHold_Occured, null, this.m_nOnHoldTimeout, Timeout.Infinite);
+					}
 					return;
 
 
@@ -932,7 +944,7 @@ namespace NorviVan.Communication.Lync
 		/// <param name="stateInfo">An object containing application-specific information relevant to the method invoked by this delegate, or null. </param>
 		private void m_timerOnHold_Occured(Object stateInfo)
 		{
-			lock (this.m_timerOnHold)
+			lock (this.m_lockOnHold)
 			{
 				if (this.m_bHoldStateHandled == true)
 				{
@@ -958,7 +970,7 @@ namespace NorviVan.Communication.Lync
 
 			// With at most the self participant present and a conference inviter known, the
 			// parties come from the conversation's Inviter property instead of the participant
-			// list.
+			// list; with neither a remote participant nor an inviter they stay as they are.
 			if (this.m_conversation.Participants.Count <= 1 && string.IsNullOrEmpty(this.m_strConferenceInviterId) == false)
 			{
 				// when this is the case then the conference inviter is the caller...
@@ -968,7 +980,7 @@ namespace NorviVan.Communication.Lync
 				this.m_strCalledId = selfParticipant.Contact.Uri;
 				this.m_strConnectedId = this.m_strCallerId;
 			}
-			else
+			else if (this.m_conversation.Participants.Count > 1)
 			{
 				// Participant[0] is always the inviting participant (for incoming calls) and ...
 				// Participant[1] is the other participant (for outgoing calls), ... in an n-way conferencing situation, 
@@ -978,14 +990,13 @@ namespace NorviVan.Communication.Lync
 				// A TransferredBy property on the other participant marks this as a transferred
 				// call: the transferring party becomes the logical caller (incoming) or called
 				// party (outgoing), while the connected party stays the actual remote participant.
+				// The direction set by the state handler is kept.
 				if (otherParticipant.Properties.ContainsKey(ParticipantProperty.TransferredBy) == true)
 				{
 					if (otherParticipant.Properties[ParticipantProperty.TransferredBy] != null)
 					{
 						this.m_strTransferredById = otherParticipant.Properties[ParticipantProperty.TransferredBy] as string;
 					}
-
-					this.m_eCallDirection = ELyncCallDirection.CALL_DIRECTION_INCOMING;
 
 					// Not always available!!! only if this call is transferred...
 					if (this.m_conversation.Properties.ContainsKey(ConversationProperty.ReplaceConversationId) == true && this.m_conversation.Properties[ConversationProperty.ReplaceConversationId] != null)

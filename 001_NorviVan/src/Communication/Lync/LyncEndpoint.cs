@@ -226,9 +226,8 @@ namespace NorviVan.Communication.Lync
                     // not-installed message.
                     m_lyncClient = LyncClient.GetClient();
 
-                    // A client in the Invalid state is disposed on the UI dispatcher. Execution
-                    // then still continues past the try block, so m_bIsInitialized ends up true
-                    // even though m_lyncClient is now null.
+                    // A client in the Invalid state is disposed on the UI dispatcher, and the
+                    // invalid state is reported after the try block.
                     if (m_lyncClient.State == ClientState.Invalid)
                     {
                         App.Current.Dispatcher.Invoke(() => 
@@ -290,6 +289,11 @@ namespace NorviVan.Communication.Lync
                 }
 
                 throw new CommunicationException("Unknown Lync error.", e);
+            }
+
+            if (m_lyncClient == null)
+            {
+                throw new CommunicationException(LYNC_ERROR_IN_INVALID_STATE);
             }
 
             // Initialization in UI-suppressed mode happens only when the client is still
@@ -428,8 +432,14 @@ namespace NorviVan.Communication.Lync
                     IAsyncResult signInResult = m_lyncClient.BeginSignIn(strSipNumber, strUserName, strPassword, new AsyncCallback(SignInCallback), asyncState);
 
                     // Blocks until sign-in completes, with no timeout. Exceptions thrown by
-                    // EndSignIn surface in the callback, not here.
+                    // EndSignIn are logged in the callback; a failed sign-in leaves the client
+                    // signed out.
                     signInResult.AsyncWaitHandle.WaitOne();
+
+                    if (m_lyncClient.State == ClientState.SignedOut)
+                    {
+                        throw new CommunicationException(LYNC_ERROR_SIGNIN_NOT_POSSIBLE);
+                    }
 
                     SubscribeToSelfEvents();
                     OnLyncConnected();
@@ -583,7 +593,7 @@ namespace NorviVan.Communication.Lync
                     asyncState[0] = m_lyncClient.Self;
 
                     // Publish the supplied information about the self contact.
-                    m_lyncClient.Self.BeginPublishContactInformation(stateToPublish, null, asyncState);
+                    m_lyncClient.Self.BeginPublishContactInformation(stateToPublish, new AsyncCallback(PublishContactInformationCallback), asyncState);
 
                     AlbezaLogNET10.AlbezaLogNET10.Log(
                         "VLB",
@@ -710,7 +720,7 @@ namespace NorviVan.Communication.Lync
                     asyncState[0] = m_lyncClient.Self;
 
                     // Publish the supplied information about the self contact.
-                    m_lyncClient.Self.BeginPublishContactInformation(stateToPublish, null, asyncState);
+                    m_lyncClient.Self.BeginPublishContactInformation(stateToPublish, new AsyncCallback(PublishContactInformationCallback), asyncState);
 
                     AlbezaLogNET10.AlbezaLogNET10.Log(
                         "VLB",
@@ -790,8 +800,8 @@ namespace NorviVan.Communication.Lync
             lock (m_listConversations)
             {
                 // True when any conversation other than the given one, compared by CallHandle, has
-                // audio in progress. The lock is taken only here, while other methods read the
-                // dictionary without it.
+                // audio in progress. Adding, removing and looking up a conversation take the
+                // same lock.
                 return (m_listConversations.Where(p => ((p.Value.CallHandle != activeConversation.CallHandle) && p.Value.InAudioCall)).Count() > 0);
             }
         }
@@ -1149,7 +1159,40 @@ namespace NorviVan.Communication.Lync
             if (result.IsCompleted)
             {
                 object[] asyncState = (object[])result.AsyncState;
-                ((LyncClient)asyncState[0]).EndSignIn(result);
+
+                try
+                {
+                    ((LyncClient)asyncState[0]).EndSignIn(result);
+                }
+                catch (Exception e)
+                {
+                    AlbezaLogNET10.AlbezaLogNET10.Log(
+                        "VLB",
+                        "LyncEndpoint.cs",
+                        'E',
+                        string.Format("LYNC: Signing in failed: {0}.", e.Message));
+                }
+            }
+        }
+
+        private void PublishContactInformationCallback(IAsyncResult result)
+        {
+            if (result.IsCompleted)
+            {
+                object[] asyncState = (object[])result.AsyncState;
+
+                try
+                {
+                    ((Self)asyncState[0]).EndPublishContactInformation(result);
+                }
+                catch (Exception e)
+                {
+                    AlbezaLogNET10.AlbezaLogNET10.Log(
+                        "VLB",
+                        "LyncEndpoint.cs",
+                        'E',
+                        string.Format("LYNC: Publishing contact information failed: {0}.", e.Message));
+                }
             }
         }
 
@@ -1388,12 +1431,9 @@ namespace NorviVan.Communication.Lync
 
             string conversationId = null;
 
-            // The wrapper is built in a using block, so it is disposed when the block ends, even
-            // though it stays stored in m_listConversations and keeps its event subscriptions.
-            // Anything that runs later against the stored wrapper therefore works on an object
-            // whose Dispose has already run.
-            using (LyncConversation lyncConversation = new LyncConversation(this.m_nOnHoldTimeout))
+            // The wrapper stays stored in m_listConversations and is disposed when it is removed.
             {
+                LyncConversation lyncConversation = new LyncConversation(this.m_nOnHoldTimeout);
                 lyncConversation.Create(e.Conversation);
                 conversationId = lyncConversation.ConversationId;
 
@@ -1406,7 +1446,10 @@ namespace NorviVan.Communication.Lync
                 // ConversationRemoved looks the entry up by the same hash, so both handlers must
                 // use the same key. Dictionary.Add throws ArgumentException if a second
                 // conversation arrives with an equal hash.
-                m_listConversations.Add(e.Conversation.GetHashCode(), lyncConversation);
+                lock (m_listConversations)
+                {
+                    m_listConversations.Add(e.Conversation.GetHashCode(), lyncConversation);
+                }
 
                 // An audio/video modality that is already active when the conversation is added
                 // produces no state-change event of its own. The current state is therefore pushed
@@ -1730,7 +1773,11 @@ namespace NorviVan.Communication.Lync
             UnsubscribeFromConversationEvents(conversation);
 
             conversation.Close();
-            m_listConversations.Remove(hashCode);
+            conversation.Dispose();
+            lock (m_listConversations)
+            {
+                m_listConversations.Remove(hashCode);
+            }
         }
 
         private void RemoveCallsInConference(LyncConversation currentConversation)
@@ -1776,7 +1823,11 @@ namespace NorviVan.Communication.Lync
         {
             // Returns the first conversation whose CallHandle matches. If none matches,
             // FirstOrDefault gives a default pair whose Value is null.
-            KeyValuePair<int, LyncConversation> result = m_listConversations.Where(p => p.Value.CallHandle == strCallHandle).FirstOrDefault();
+            KeyValuePair<int, LyncConversation> result;
+            lock (m_listConversations)
+            {
+                result = m_listConversations.Where(p => p.Value.CallHandle == strCallHandle).FirstOrDefault();
+            }
             if (result.Value == null)
             {
                 return null;
@@ -1786,10 +1837,13 @@ namespace NorviVan.Communication.Lync
 
         private LyncConversation GetActiveConversation()
         {
-            // The "active" conversation is whatever Dictionary.FirstOrDefault yields. That is not
-            // guaranteed to be the connected call. When the list is empty, Value is null and null
-            // is returned.
-            KeyValuePair<int, LyncConversation> result = m_listConversations.FirstOrDefault();
+            // The "active" conversation is the first one whose audio/video is connected. When
+            // there is none, Value is null and null is returned.
+            KeyValuePair<int, LyncConversation> result;
+            lock (m_listConversations)
+            {
+                result = m_listConversations.FirstOrDefault(p => p.Value.UnderlyingModel.Modalities[ModalityTypes.AudioVideo].State == ModalityState.Connected);
+            }
             if (result.Value == null)
             {
                 return null;
@@ -1799,11 +1853,11 @@ namespace NorviVan.Communication.Lync
 
         private static string ReformatDialedNumber(string strDialedNumber)
         {
-            // Input that parses as an Int32 gets a "tel:" prefix, for example "4711" becomes
-            // "tel:4711". Anything else is passed through unchanged, including a leading "+",
-            // digits beyond Int32 range such as "4930123456789", and "sip:" URIs.
-            int headingNumber = 0;
-            if (Int32.TryParse(strDialedNumber, out headingNumber))
+            // Input that parses as an Int64 gets a "tel:" prefix, for example "4711" becomes
+            // "tel:4711" and "+4930123456789" becomes "tel:+4930123456789". Anything else, such as
+            // a "sip:" URI, is passed through unchanged.
+            long headingNumber = 0;
+            if (Int64.TryParse(strDialedNumber, out headingNumber))
             {
                 return "tel:" + strDialedNumber;
             }
@@ -1872,12 +1926,19 @@ namespace NorviVan.Communication.Lync
                             UnsubscribeFromConversationEvents(conversation);
 
                             conversation.Close();
+                            conversation.Dispose();
                         }
 
                         m_listConversations.Clear();
                     }
 
                     UnsubscribeFromLyncEvents();
+
+                    // Initialize starts the process check again.
+                    if (s_timerLyncProcessCheck != null)
+                    {
+                        s_timerLyncProcessCheck.Stop();
+                    }
 
                     m_lyncClient = null;
                     m_bIsInitialized = false;
