@@ -11,6 +11,7 @@ namespace AlbezaLogNET10
         private static FileStream      		m_fStream          = null;
         private static StreamWriter    		m_fWrite           = null;
         private static string          		m_strLogBuffer     = "";  // Used until Logs are Inited
+        private static readonly object 		m_pLock            = new object();  // Guards the logger state (the buffer string is reassigned)
         private static string          		m_strLastLogDate   = "";  // Make sure we write log to new file after a new day
 
         private static string          		m_strPath          = "";
@@ -45,7 +46,7 @@ namespace AlbezaLogNET10
         
         public static void SetLogLevelsALL()
         {
-            lock (m_strLogBuffer)
+            lock (m_pLock)
             {
                 m_lstLogLevels = new List<Char>();
             }
@@ -53,7 +54,7 @@ namespace AlbezaLogNET10
 
         public static void SetLogLevels(List<Char> lstLogLevels)
         {
-            lock (m_strLogBuffer)
+            lock (m_pLock)
             {
                 // The list is kept by reference, so later changes by the caller affect filtering.
                 m_lstLogLevels = lstLogLevels;
@@ -62,7 +63,7 @@ namespace AlbezaLogNET10
 
         public static void SetMaxLogSize(int nMaxMegaBytes)
         {
-            lock (m_strLogBuffer)
+            lock (m_pLock)
             {
                 m_nMaxLogSizeMB = nMaxMegaBytes;
             }
@@ -73,7 +74,7 @@ namespace AlbezaLogNET10
 
         public static void SetMinFreeDiskSpace(int nMinMegaBytes)
         {
-            lock (m_strLogBuffer)
+            lock (m_pLock)
             {
                 m_nMinFreeDiskSpaceMB = nMinMegaBytes;
             }
@@ -103,7 +104,7 @@ namespace AlbezaLogNET10
             int       nDelLogXDaysOld
         )
         {
-			lock (m_strLogBuffer)
+			lock (m_pLock)
 			{
 					#region A. Check path and construct missing dirs
 	                // Errors here are recorded in the buffer instead of being thrown, so they
@@ -273,6 +274,9 @@ namespace AlbezaLogNET10
 	                
 	                strPath += m_strFileName;
 
+	                // A second Init without Stop ends and closes the file opened by the first.
+	                Stop();
+
 	                // This call sits outside the try blocks, so failure to open the file throws to
 	                // the caller. The earlier errors only go to the buffer.
 	                m_fStream  = new FileStream(strPath,
@@ -304,7 +308,7 @@ namespace AlbezaLogNET10
 
         public static void Stop()
         {
-			lock (m_strLogBuffer)
+			lock (m_pLock)
 			{
 				// This is cleared first, so later Log calls buffer instead of reopening. The
 				// writer is nulled for the same reason.
@@ -330,7 +334,7 @@ namespace AlbezaLogNET10
             string LogLine     // "This is a message just telling some info..."
         )
         {
-			lock (m_strLogBuffer)
+			lock (m_pLock)
 			{
 				// Disable log msg if its level is not enabled
 	        	bool bLogMessageEnabled = true;
