@@ -66,7 +66,7 @@ namespace IxneNia
                                                     byte[] buffer2 = (byte[]) obj3;
                                                     str = str + "\"" + proInst.Name + ": " + IxneNia.ProtoConvert.Bytes2String(buffer2) + "\" ";
                                                 }
-                                                else if (type.BaseType == typeof(object))
+                                                else if (type.BaseType == typeof(object) && type != typeof(string))
                                                 {
                                                     str = str + proInst.Name + " { " + ProtoToString(obj3) + "} ";
                                                 }

@@ -133,6 +133,12 @@ namespace NorviVan.Tests
         }
 
         [Fact]
+        public void ProtoToStringPrintsTheEntriesOfARepeatedStringField()
+        {
+            Assert.Equal("names: Break names: Lunch ", Debug.ProtoToString(new { names = new System.Collections.Generic.List<string> { "Break", "Lunch" } }));
+        }
+
+        [Fact]
         public void SendWhileNotConnectedThrowsAndRecordsNoCall()
         {
             CTIProtobufService adapter = new CTIProtobufService();
