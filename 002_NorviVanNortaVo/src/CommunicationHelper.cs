@@ -105,8 +105,9 @@ namespace NorviVan.NortaVo
                     }
                 }
 
-                // The bytes are read only after the inner using block has closed the writer.
-                strMessage = Encoding.UTF8.GetString(ms.ToArray());
+                // The bytes are read only after the inner using block has closed the writer, and
+                // decoded with the code page they were written in.
+                strMessage = settings.Encoding.GetString(ms.ToArray());
             }
 
             return strMessage;

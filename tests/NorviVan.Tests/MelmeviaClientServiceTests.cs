@@ -1,7 +1,10 @@
+using System;
 using System.Collections.Concurrent;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.Text;
+using System.Xml;
 using MelmeviaClient;
 using NorviVan.NortaVo;
 using NorviVan.NortaVo.Messages;
@@ -93,6 +96,24 @@ namespace NorviVan.Tests
                 service.Logout("7");
                 AssertStatus(stub, EAgentStatus.LOGGEDOFF, "0");
                 Assert.Empty(m_events);
+                service.Disconnect();
+            }
+        }
+
+        [Fact]
+        public void CommandWithAnAccentedLetter_ReachesThePeerAsWritten()
+        {
+            using (Loopback peer = new Loopback())
+            {
+                MelmeviaClientService service = NewService();
+                service.Connect("127.0.0.1", peer.Port, 0);
+                service.GetAgentData("José");
+
+                // The peer decodes with the platform's default encoding, as the replacement does.
+                int nLength = BitConverter.ToInt32(peer.Receive(7), 3);
+                XmlDocument document = new XmlDocument();
+                document.LoadXml(Encoding.Default.GetString(peer.Receive(nLength)).TrimEnd('\0'));
+                Assert.Equal("José", document.SelectSingleNode("/EXECUTECOMMAND/CommandId").InnerText);
                 service.Disconnect();
             }
         }
