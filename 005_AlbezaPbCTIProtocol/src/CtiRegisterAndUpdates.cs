@@ -124,6 +124,14 @@ namespace AlbezaPbCTIProtocol {
 			get { return _connected_id; }
 			set { _connected_id = value; }
 		}
+
+		private byte[] _redirecting_id = null;
+		[global::ProtoBuf.ProtoMember(10, IsRequired=false, Name=@"redirecting_id", DataFormat=global::ProtoBuf.DataFormat.Default)]
+		[DefaultValue(null)]
+		public byte[] redirecting_id {
+			get { return _redirecting_id; }
+			set { _redirecting_id = value; }
+		}
 		private global::ProtoBuf.IExtension extensionObject;
 		global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
 			{ return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }

@@ -660,8 +660,8 @@ namespace NorviVan.CTIServiceAdapter
       msgCallUpdate.state = eCallState;
       msgCallUpdate.@event = eCallEvent;
       msgCallUpdate.reason = eReason;
-      msgCallUpdate.caller_id = ProtoConvert.String2Bytes(strConnectedId);
-      msgCallUpdate.called_id = ProtoConvert.String2Bytes(strRedirectingId);
+      msgCallUpdate.connected_id = ProtoConvert.String2Bytes(strConnectedId);
+      msgCallUpdate.redirecting_id = ProtoConvert.String2Bytes(strRedirectingId);
       SendCallUpdate(msgCallUpdate);
     }
 

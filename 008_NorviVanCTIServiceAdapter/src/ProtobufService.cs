@@ -411,9 +411,12 @@ namespace NorviVan.CTIServiceAdapter
         /// </summary>
         private void TcpIpMsgClient_OnConnectionLost()
         {
-            if (null != evtDisconnected)
+            // Read once, so a subscriber leaving on another thread cannot null it between the
+            // check and the call.
+            ServiceDisconnected evtHandler = evtDisconnected;
+            if (null != evtHandler)
             {
-                evtDisconnected();
+                evtHandler();
             }
         }
 

@@ -102,6 +102,24 @@ namespace NorviVan.Tests
         }
 
         [Fact]
+        public void CallUpdateForATransferCarriesTheConnectedAndRedirectingParties()
+        {
+            using (CtiServer server = new CtiServer(0))
+            {
+                ConnectionResponse msgResponse;
+                bool bConnected;
+                CTIProtobufService adapter = Connect(server, out msgResponse, out bConnected);
+
+                adapter.SendCallUpdate("call-1", eCTICallState.CTICALLSTATE_CONNECTED, eCTICallEvent.CTICALLEVENT_OTHERPARTYTRANSFER, eCTICallReason.CTICALLREASON_TRANSFER, "4712", "4713");
+                Assert.True(Loopback.WaitFor(() => ReceivedBy<GenericCTIMessage>(server).Length == 1));
+                CTICallUpdate msgUpdate = ReceivedBy<GenericCTIMessage>(server)[0].cti_call_update;
+                Assert.Equal(ProtoConvert.String2Bytes("4712"), msgUpdate.connected_id);
+                Assert.Equal(ProtoConvert.String2Bytes("4713"), msgUpdate.redirecting_id);
+                adapter.Disconnect();
+            }
+        }
+
+        [Fact]
         public void CTIActionFromTheServiceIsRaisedAndAFailedResponseCarriesTheException()
         {
             using (CtiServer server = new CtiServer(0))
