@@ -175,25 +175,25 @@ namespace SollaDor
 					//Create receiver thread.
 					m_hTread = new Thread(ReceiverThreadFunc);
 					m_hTread.Start();
-					//Create keep alive timer.
-					m_tKeepAlive = new System.Timers.Timer();
-					m_tKeepAlive.AutoReset = true;
-					m_tKeepAlive.Elapsed += new ElapsedEventHandler(m_tKeepAlive_Elapsed);
-					m_tKeepAlive.Enabled = true;
-					// Interval 0 makes System.Timers.Timer throw ArgumentException. The catch
-					// below then reports a connect error while the socket is open and the receiver
-					// thread is running.
-					m_tKeepAlive.Interval = nKeepAliveIntervalMS;
-					// Interval sent in ALIVE messages, in whole seconds and rounded down: 5500 ms
-					// gives 5. Values from 1 to 1000 ms are raised to 1 s, and 0 stays 0.
-					if (nKeepAliveIntervalMS > 1000)
-						m_nKeepAliveIntervalS = nKeepAliveIntervalMS / 1000;
-					else if (nKeepAliveIntervalMS == 0)
-						m_nKeepAliveIntervalS = 0;
-					else
-						m_nKeepAliveIntervalS = 1;
-					//The timer will send an alive message.
-					m_tKeepAlive.Start();
+					//Create keep alive timer; an interval of 0 sends no keep alive.
+					if (nKeepAliveIntervalMS > 0)
+					{
+						m_tKeepAlive = new System.Timers.Timer();
+						m_tKeepAlive.AutoReset = true;
+						m_tKeepAlive.Elapsed += new ElapsedEventHandler(m_tKeepAlive_Elapsed);
+						m_tKeepAlive.Enabled = true;
+						m_tKeepAlive.Interval = nKeepAliveIntervalMS;
+						// Interval sent in ALIVE messages, in whole seconds and rounded down: 5500 ms
+						// gives 5. Values from 1 to 1000 ms are raised to 1 s.
+						if (nKeepAliveIntervalMS > 1000)
+							m_nKeepAliveIntervalS = nKeepAliveIntervalMS / 1000;
+						else if (nKeepAliveIntervalMS == 0)
+							m_nKeepAliveIntervalS = 0;
+						else
+							m_nKeepAliveIntervalS = 1;
+						//The timer will send an alive message.
+						m_tKeepAlive.Start();
+					}
 				}
 				else
 				{
@@ -278,9 +278,9 @@ namespace SollaDor
 		}
 
 		/// <summary>
-		/// Loop of the receiver thread. It returns after a hard socket error, after an unhandled
-		/// exception, or when m_hWait is set. The first two paths call Disconnect and then
-		/// OnConnectionLost on this thread.
+		/// Loop of the receiver thread. It returns after a hard socket error or an orderly close by
+		/// the peer, after an unhandled exception, or when m_hWait is set. The first two paths call
+		/// Disconnect and then OnConnectionLost, if set, on this thread.
 		/// </summary>
 		private void ReceiverThreadFunc()
 		{
@@ -317,19 +317,17 @@ namespace SollaDor
 								while (m_hWait.WaitOne(0) == false && m_Chopper.IsNewMessagePresent())
 								{
 									SMessage Message = m_Chopper.GetMessage();
-									// A callback that has not been set throws
-									// NullReferenceException here, and the catch below swallows
-									// it, so the message is lost.
+									// A message whose callback has not been set is dropped.
 									if (Message.m_MsgType == eMessageType.MSG_TYPE_XML)
 									{
 										//Filter keep alive messages.
-										if ((!(Message.m_strXmlMessage.Contains("<ALIVE><Interval>") && Message.m_strXmlMessage.Contains("</Interval></ALIVE>"))) && (!Message.m_strXmlMessage.Contains("<ALIVE></ALIVE>")))
+										if ((!(Message.m_strXmlMessage.Contains("<ALIVE><Interval>") && Message.m_strXmlMessage.Contains("</Interval></ALIVE>"))) && (!Message.m_strXmlMessage.Contains("<ALIVE></ALIVE>")) && null != OnXmlMessageReceived)
 										{
 											//Invoke the delegate to transfer the message.
 											OnXmlMessageReceived(Message.m_strXmlMessage);
 									   }
 									}
-									else if (Message.m_MsgType == eMessageType.MSG_TYPE_BIN || Message.m_MsgType == eMessageType.MSG_TYPE_FAX)
+									else if ((Message.m_MsgType == eMessageType.MSG_TYPE_BIN || Message.m_MsgType == eMessageType.MSG_TYPE_FAX) && null != OnBinaryMessageReceived)
 									{
 										//Invoke the delegate to transfer the message.
 										OnBinaryMessageReceived(m_Chopper.GetMessageTypeAsString(Message.m_MsgType), Message.m_strId, Message.m_payload, Message.m_nPayloadSize);
@@ -346,11 +344,11 @@ namespace SollaDor
 					else
 					{
 						// A timeout (TimedOut) or WouldBlock falls to the default case and only
-						// waits. A return of 0 with Success, which is an orderly close by the
-						// peer, also falls there, so it is polled again every 200 ms instead of
-						// being reported as lost.
+						// waits. A return of 0 with Success is an orderly close by the peer and is
+						// reported as lost like the errors.
 						switch (eError)	//Handle errors.
 						{			
+							case SocketError.Success:
 							case SocketError.SocketError:
 							case SocketError.OperationAborted:
 							case SocketError.Interrupted:
@@ -396,7 +394,8 @@ namespace SollaDor
 								// Disconnect runs before the callback so that IsConnected is
 								// already false when the host is notified.
 								Disconnect();
-								OnConnectionLost();
+								if (null != OnConnectionLost)
+									OnConnectionLost();
 								break;
 							default:
 								//Wait before next
@@ -411,7 +410,8 @@ namespace SollaDor
 				m_strError = ex.Message;
                 AlbezaLogNET10.AlbezaLogNET10.Log("SollaDor", "TcpIpMsgClient.cs", 'E', ex.Message + "\n" + ex.StackTrace);
 				Disconnect();
-				OnConnectionLost();
+				if (null != OnConnectionLost)
+					OnConnectionLost();
 			}
 			
 			AlbezaLogNET10.AlbezaLogNET10.Log("SollaDor", "TcpIpMsgClient.cs", 'i', "ReceiverThread stopped");
@@ -504,6 +504,7 @@ namespace SollaDor
 			byte[]	message;				//Contains message
 			byte	nChecksum	= 0;		//Message checksum.
 			uint	nOperatorValueSize	= 0;//Size of operator value.
+			int		nIdSize		= Encoding.UTF8.GetByteCount(strId);	//Size of the UTF-8 encoded id.
 
 			//Check if type is 3 characters long.
 			if (strType.Length == 3)
@@ -516,7 +517,7 @@ namespace SollaDor
 					//7 = length id.
 					//4 = nBufferSize.
 					//1 = sizeof(byte).
-					nMessageSize = (uint)(3 + 4 + strId.Length + 4 + nBufferSize + 1);
+					nMessageSize = (uint)(3 + 4 + nIdSize + 4 + nBufferSize + 1);
 					message = new byte[nMessageSize];
 					//Type.
 					Encoding.UTF8.GetBytes(strType, 0, 3, message, 0);
@@ -524,7 +525,7 @@ namespace SollaDor
 					//Fill ID length.
 					Byte[] arByteLength;
 					arByteLength = new Byte[4];
-					arByteLength = BitConverter.GetBytes(strId.Length);
+					arByteLength = BitConverter.GetBytes(nIdSize);
 					for (int i = 0; i < 4; i++)
 						message[3 + i] = arByteLength[i];
 
@@ -532,32 +533,33 @@ namespace SollaDor
 					Encoding.UTF8.GetBytes(strId, 0, strId.Length, message, 3 + 4);
 
 					//Fill binary length.
-					nOperatorValueSize = nMessageSize - 3 - 4 - (uint)strId.Length - 4 - 1;
+					nOperatorValueSize = nMessageSize - 3 - 4 - (uint)nIdSize - 4 - 1;
 					Byte[] arByteBufferLength;
 					arByteBufferLength = new Byte[4];
 					arByteBufferLength = BitConverter.GetBytes(nOperatorValueSize);
 					for (int i = 0; i < 4; i++)
-						message[3 + 4 + strId.Length + i] = arByteBufferLength[i];
+						message[3 + 4 + nIdSize + i] = arByteBufferLength[i];
 
 					//Fill binary value
 					for (int i = 0; i < nOperatorValueSize; i++)
-						message[3 + 4 + strId.Length + 4 + i] = buffer[i];
+						message[3 + 4 + nIdSize + 4 + i] = buffer[i];
 
 					//Calc checksum.
-					for (uint i = 0; i < strId.Length; i++)
+					for (uint i = 0; i < nIdSize; i++)
 						nChecksum ^= message[3 + 4 + i];
 
 					//Clac checksum.
 					for (uint i = 0; i < nBufferSize; i++)
-						nChecksum ^= message[3 + 4 + strId.Length + 4 + i];
+						nChecksum ^= message[3 + 4 + nIdSize + 4 + i];
 
 					//Store checksum.
 					message[nMessageSize - 1] = nChecksum;
 
 					try
 					{
-						//Send.
-						m_TcpIpClient.Client.Send(message);
+						//Send, in the critical section like the xml messages.
+						lock (m_csTrancieve)
+							m_TcpIpClient.Client.Send(message);
 					}
 					catch( System.Exception ex)
 					{
