@@ -138,7 +138,6 @@ namespace AlbezaTcpIpMsgClient20
             // waits for more data.
             if ((nIndex + 3) < m_byteBuffer.GetLength(0))
             {
-                bDone = true;
                 if (m_byteBuffer.GetLength(0) - (nIndex + 3) != 0)
                 {
                     SetBuffers((nIndex + 3), m_byteBuffer.GetLength(0) - (nIndex + 3));
@@ -152,6 +151,7 @@ namespace AlbezaTcpIpMsgClient20
                 }
                 else
                 {
+                    bDone = true;
                     m_byteBuffer = null;
                 }
             }

@@ -115,8 +115,8 @@ namespace AlbezaTcpIpMsgClient20
                 lock (m_csTrancieve)
                 {
                     m_Encoding = encoding;
+                    m_Chopper.SetEncodingXMLTransceiver(encoding);
                 }
-                m_Chopper.SetEncodingXMLTransceiver(encoding);
                 AlbezaLogNET10.AlbezaLogNET10.Log("AlbezaTcpIpMsgClient20", "TcpIpMsgClient.cs", 'i', "Setting XML Transceiver to " + encoding.EncodingName);
                 bRC = true;
             }
@@ -223,7 +223,8 @@ namespace AlbezaTcpIpMsgClient20
             if (bExpired)
             {
                 Disconnect();
-                OnConnectionLost();
+                if (OnConnectionLost != null)
+                    OnConnectionLost();
                 return;
             }
 
@@ -248,7 +249,8 @@ namespace AlbezaTcpIpMsgClient20
                 if (err.GetType() == typeof(SocketException))
                 {
                     Disconnect();
-                    OnConnectionLost();
+                    if (OnConnectionLost != null)
+                        OnConnectionLost();
                 }
             }
         }
@@ -334,15 +336,16 @@ namespace AlbezaTcpIpMsgClient20
                                     SMessage sMsg = m_Chopper.GetMessage();
                                     if (sMsg.m_eMsgType != eMessageType.MSG_TYPE_ALV)
                                     {
-                                        if (sMsg.m_eMsgType == eMessageType.MSG_TYPE_XML)
+                                        // A message whose callback has not been set is dropped.
+                                        if (sMsg.m_eMsgType == eMessageType.MSG_TYPE_XML && OnXmlMessageReceived != null)
                                         {
                                             OnXmlMessageReceived(sMsg.m_strXmlMessage);
                                         }
-                                        else if (sMsg.m_eMsgType == eMessageType.MSG_TYPE_BIN || sMsg.m_eMsgType == eMessageType.MSG_TYPE_FAX)
+                                        else if ((sMsg.m_eMsgType == eMessageType.MSG_TYPE_BIN || sMsg.m_eMsgType == eMessageType.MSG_TYPE_FAX) && OnBinaryMessageReceived != null)
                                         {
                                             OnBinaryMessageReceived(m_Chopper.GetMessageTypeAsString(sMsg.m_eMsgType), sMsg.m_strId, sMsg.m_arrPayload, sMsg.m_nPayloadSize);
                                         }
-                                        else if (sMsg.m_eMsgType == eMessageType.MSG_TYPE_PRB)
+                                        else if (sMsg.m_eMsgType == eMessageType.MSG_TYPE_PRB && OnProtoBufferMessageReceived != null)
                                         {
                                             OnProtoBufferMessageReceived(sMsg.m_byProtoId, sMsg.m_arrPayload, sMsg.m_nPayloadSize);
                                         }
@@ -362,6 +365,7 @@ namespace AlbezaTcpIpMsgClient20
                         // the host is notified once.
                         switch (sError)
                         {
+                            case SocketError.Success                    :   ///< Receive returned 0 bytes: the server closed the connection
                             case SocketError.SocketError                :   ///< This error is returned if no specific error code is available
                             case SocketError.OperationAborted           :   ///< Overlapped operation aborted
                             case SocketError.Interrupted                :   ///< The (blocking) call was canceled via WSACancelBlockingCall
@@ -406,7 +410,8 @@ namespace AlbezaTcpIpMsgClient20
                                 m_strError = "TcpIpClient error [" + sError.ToString() + "]";
                                 AlbezaLogNET10.AlbezaLogNET10.Log("AlbezaTcpIpMsgClient20", "TcpIpMsgClient.cs", 'E', "receive returns [" + sError.ToString() + "]");
                                 Disconnect();
-                                OnConnectionLost();
+                                if (OnConnectionLost != null)
+                                    OnConnectionLost();
                                 break;
                             }
                             default:
@@ -426,7 +431,8 @@ namespace AlbezaTcpIpMsgClient20
                 m_strError = e.Message;
                 AlbezaLogNET10.AlbezaLogNET10.Log("AlbezaTcpIpMsgClient20", "TcpIpMsgClient.cs", 'E', e.Message + "\n" + e.StackTrace);
                 Disconnect();
-                OnConnectionLost();
+                if (OnConnectionLost != null)
+                    OnConnectionLost();
             }
             AlbezaLogNET10.AlbezaLogNET10.Log("AlbezaTcpIpMsgClient20", "TcpIpMsgClient.cs", 'i', "ReceiverThread stopped");
         }
@@ -491,14 +497,15 @@ namespace AlbezaTcpIpMsgClient20
             {
                 Byte nCrc = 0;
                 UInt32 nMsgPayloadSize = 0;
+                int nIdSize = System.Text.Encoding.UTF8.GetByteCount(strId);
                 // The frame is type (3), id length (4), id bytes, payload length (4), payload,
                 // checksum (1); id "AB" with a 10-byte payload gives 3+4+2+4+10+1 = 24 bytes.
-                UInt32 nMessageSize = (UInt32)(7 + strId.Length + 4) + nBufferSize + 1; // +1 for crc
+                UInt32 nMessageSize = (UInt32)(7 + nIdSize + 4) + nBufferSize + 1; // +1 for crc
                 Byte[] buff = new Byte[nMessageSize];
                 System.Text.Encoding.UTF8.GetBytes(strType, 0, 3, buff, 0);
 
                 byte[] numAsBytes = new byte[4];
-                numAsBytes = BitConverter.GetBytes((UInt32)strId.Length);
+                numAsBytes = BitConverter.GetBytes((UInt32)nIdSize);
                 for (int i = 0; i < 4; ++i)
                     buff[3 + i] = numAsBytes[i];
 
@@ -506,27 +513,28 @@ namespace AlbezaTcpIpMsgClient20
 
                 // This recovers nBufferSize from the total size, so exactly nBufferSize bytes of
                 // the caller's buffer are copied.
-                nMsgPayloadSize = (UInt32)(nMessageSize - 3 - 4 - strId.Length - 4 - 1);
+                nMsgPayloadSize = (UInt32)(nMessageSize - 3 - 4 - nIdSize - 4 - 1);
                 byte[] len = new byte[4];
                 len = BitConverter.GetBytes(nMsgPayloadSize);
                 for (int i = 0; i < 4; ++i)
-                    buff[7 + strId.Length + i] = len[i];
+                    buff[7 + nIdSize + i] = len[i];
 
                 for (int i = 0; i < nMsgPayloadSize; i++)
-                    buff[(7 + strId.Length + 4 + i)] = buffer[i];
+                    buff[(7 + nIdSize + 4 + i)] = buffer[i];
 
                 // The checksum covers the id bytes and the payload, but not the type tag or either
                 // length field.
-                for (uint i = 0; i < strId.Length; i++)
+                for (uint i = 0; i < nIdSize; i++)
                     nCrc ^= buff[(7 + i)];
 
                 for (uint i = 0; i < nMsgPayloadSize; i++)
-                    nCrc ^= buff[(7 + strId.Length + 4 + i)];
+                    nCrc ^= buff[(7 + nIdSize + 4 + i)];
 
                 buff[nMessageSize - 1] = nCrc;
                 try
                 {
-                    m_TcpIpClient.Client.Send(buff);
+                    lock (m_csTrancieve)
+                        m_TcpIpClient.Client.Send(buff);
                 }
                 catch (Exception e)
                 {

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Text;
+using System.Threading;
 using AlbezaTcpIpMsgClient20;
 using Xunit;
 
@@ -47,9 +48,12 @@ namespace NorviVan.Tests
                 server.Send(Sub(first, 0, 2), Sub(first, 2, 7), Sub(first, 9, first.Length - 9));
                 server.Send(Sub(prb, 0, 10), Sub(prb, 10, prb.Length - 10));
                 server.Send(Loopback.XmlFrame("<BROKEN/>", false), Loopback.XmlFrame("<NEXT/>"));
+                List<byte> chunk = new List<byte> { 0x41, 0x4C, 0x56, 5, 0, 0, 0 };
+                chunk.AddRange(Loopback.XmlFrame("<AFTER/>"));
+                server.Send(chunk.ToArray());
 
-                Assert.True(Loopback.WaitFor(() => xml.Count == 2 && proto.Count == 1));
-                Assert.Equal(new[] { "<FIRST/>", "<NEXT/>" }, xml);
+                Assert.True(Loopback.WaitFor(() => xml.Count == 3 && proto.Count == 1));
+                Assert.Equal(new[] { "<FIRST/>", "<NEXT/>", "<AFTER/>" }, xml);
                 Assert.Equal("3:payload", proto[0]);
                 client.Disconnect();
             }
@@ -58,17 +62,26 @@ namespace NorviVan.Tests
         [Fact]
         public void ServerClosingRaisesConnectionLostAndNoListenerFailsToConnect()
         {
-            bool bLost = false;
+            bool bLost = false, bCrashed = false;
+            UnhandledExceptionEventHandler crash = (s, e) => bCrashed = true;
             int nPort;
             TcpIpMsgClient client = new TcpIpMsgClient();
+            TcpIpMsgClient silent = new TcpIpMsgClient();
             client.OnConnectionLost += () => bLost = true;
+            AppDomain.CurrentDomain.UnhandledException += crash;
             using (Loopback server = new Loopback())
+            using (Loopback second = new Loopback())
             {
                 nPort = server.Port;
                 Assert.True(client.Connect("127.0.0.1", nPort, 1000));
+                Assert.True(silent.Connect("127.0.0.1", second.Port, 0));
                 server.Peer.Close();
+                second.Peer.Close();
             }
-            Assert.True(Loopback.WaitFor(() => bLost));
+            Assert.True(Loopback.WaitFor(() => bLost && !silent.IsConnected()));
+            Thread.Sleep(200);
+            AppDomain.CurrentDomain.UnhandledException -= crash;
+            Assert.False(bCrashed);
             Assert.False(client.IsConnected());
 
             TcpIpMsgClient other = new TcpIpMsgClient();
