@@ -858,9 +858,8 @@ namespace NorviVan.Communication.Lync
 					lock (this.m_lockOnHold)
 					{
 						this.m_bHoldStateHandled = false;
-						// Each hold disposes and replaces the previous timer, so an earlier hold
-						// cannot report early; Timeout.Infinite as period makes the timer fire
-						// exactly once.
+						// Each hold disposes and replaces the previous timer; Timeout.Infinite as
+						// period makes the timer fire exactly once.
 						if (this.m_timerOnHold != null)
 						{
 							this.m_timerOnHold.Dispose();
