@@ -294,7 +294,7 @@ namespace AlbezaLogNET10
 	                if (m_strLogBuffer.Length > 0)
 	                {
 	                    // The buffer ends with '\n', so the split yields a trailing empty line.
-	                    foreach (string strLogLine in m_strLogBuffer.Split((char)'\n'))
+	                    foreach (string strLogLine in m_strLogBuffer.Split('\n'))
 	                    {
 	                        m_fWrite.WriteLine(strLogLine);
 	                    }
@@ -422,7 +422,7 @@ namespace AlbezaLogNET10
 		                ((long)m_nMaxLogSizeMB*MEGABYTE_OFFSET) > m_fStream.Length)
 		            {
 		                // Each line of a multi-line message gets its own prefix.
-		                foreach (string strLogLine in LogLine.Split((char)'\n'))
+		                foreach (string strLogLine in LogLine.Split('\n'))
 		                {
 		                    m_fWrite.WriteLine(Timestamp + strLogLine);
 		                }
@@ -433,7 +433,7 @@ namespace AlbezaLogNET10
 		                // holds that much, further messages are dropped until Init flushes it.
 		                if (m_strLogBuffer.Length < LOGBUFFER_LIMIT)
 		                {
-		                    foreach (string strLogLine in LogLine.Split((char)'\n'))
+		                    foreach (string strLogLine in LogLine.Split('\n'))
 		                    {
 		                        m_strLogBuffer += Timestamp + strLogLine + "\n";
 		                    }
