@@ -299,12 +299,12 @@ namespace AlbezaTcpIpMsgClient20
             try
             {
                 SocketError sError;
-                bool isRunning = false;
+                bool bError = false;
                 Byte[] buffer = new Byte[m_nBufferSize];
                 // A 1-second receive timeout keeps the loop from blocking forever, so it can
                 // notice the stop signal set by Disconnect.
                 m_TcpIpClient.Client.ReceiveTimeout = 1000;
-                while (!isRunning)
+                while (!bError)
                 {
                     if (m_hWait.WaitOne(0))
                         break;
@@ -406,7 +406,7 @@ namespace AlbezaTcpIpMsgClient20
                             case SocketError.NoRecovery                 :   ///< A non-recoverable error occurred during a database lookup
                             case SocketError.NoData                     :   ///< The requested name or IP address was not found on the name server
                             {
-                                isRunning = true;
+                                bError = true;
                                 m_strError = "TcpIpClient error [" + sError.ToString() + "]";
                                 AlbezaLogNET10.AlbezaLogNET10.Log("AlbezaTcpIpMsgClient20", "TcpIpMsgClient.cs", 'E', "receive returns [" + sError.ToString() + "]");
                                 Disconnect();
