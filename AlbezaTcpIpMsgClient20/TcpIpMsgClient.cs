@@ -175,7 +175,7 @@ namespace AlbezaTcpIpMsgClient20
                             m_tKeepAlive.Enabled = true;
                             // The timer period is clamped to at least 1000 ms, so the local tick
                             // rate and the advertised seconds stay roughly consistent.
-                            m_tKeepAlive.Interval = (double)(nKeepAliveIntervalMS < 1000 ? 1000 : nKeepAliveIntervalMS);
+                            m_tKeepAlive.Interval = nKeepAliveIntervalMS < 1000 ? 1000 : nKeepAliveIntervalMS;
                             // The interval sent to the server is in whole seconds, truncated and
                             // never below one: 2500 ms gives 2, 1000 ms and 700 ms both give 1.
                             m_nKeepAliveIntervalS = nKeepAliveIntervalMS > 1000 ? nKeepAliveIntervalMS / 1000 : nKeepAliveIntervalMS == 0 ? 0 : 1;
@@ -455,7 +455,7 @@ namespace AlbezaTcpIpMsgClient20
                 UInt32 nMessageSize = (UInt32)(7 + m_Encoding.GetByteCount(strXmlMessage) + 1);
                 Byte[] buff = new Byte[nMessageSize];
                 m_Encoding.GetBytes("XML", 0, 3, buff, 0);
-                nMsgPayloadSize = (UInt32)(nMessageSize - 3 - 4 - 1);
+                nMsgPayloadSize = nMessageSize - 3 - 4 - 1;
 
                 byte[] message_len_bytes = new byte[4];
                 message_len_bytes = BitConverter.GetBytes(nMsgPayloadSize);
@@ -566,7 +566,7 @@ namespace AlbezaTcpIpMsgClient20
             // The frame is "PRB" (3), protocol id (1), message id (4), payload length (4),
             // payload, checksum (1): 13 bytes of overhead, so a 100-byte payload makes a 113-byte
             // frame.
-            nMessageSize = (UInt32)(3 + 1 + 4 + 4 + nBufferSize + 1);
+            nMessageSize = 3 + 1 + 4 + 4 + nBufferSize + 1;
             arrSendBuff = new Byte[nMessageSize];
             Encoding.UTF8.GetBytes("PRB", 0, 3, arrSendBuff, 0);  // Type
             arrSendBuff[3] = byProtocolId;                        // Protocol Id
