@@ -128,7 +128,6 @@ namespace SollaDor
 		public bool Connect(string strHost, int nPort, int nKeepAliveIntervalMS)
 		{
 			// Only the early returns ever report failure, and each of them sets m_strError first.
-			bool	bRetVal = true;
 
 			//Clear the last error message.
 			m_strError	= "";
@@ -209,7 +208,7 @@ namespace SollaDor
 			}
 			
 			//Success - > stay connected.
-			return bRetVal;
+			return true;
 		}
 
 		//Send an alive message.
