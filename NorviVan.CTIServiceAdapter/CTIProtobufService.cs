@@ -372,7 +372,7 @@ namespace NorviVan.CTIServiceAdapter
       msgCTIMessage.message_type = GenericCTIMessage.MessageType.REGISTER;
       msgCTIMessage.register = msgRegister;
       // Every outgoing CTI message carries build 301.
-      msgCTIMessage.build = 301;
+      msgCTIMessage.build = (int)AlbezaPbCTIProtocol.BuildNumber.BUILD_NUMBER;
       if (!Send<GenericCTIMessage>(msgCTIMessage, EAlbezaProtocol.PROTOCOL_CTI))
       {
         // A send that reports failure becomes a CTIServiceException, so callers see failure as an
@@ -386,7 +386,7 @@ namespace NorviVan.CTIServiceAdapter
       GenericCTIMessage msgCTIMessage = new GenericCTIMessage();
       msgCTIMessage.message_type = GenericCTIMessage.MessageType.UNREGISTER;
       msgCTIMessage.unregister = msgUnregister;
-      msgCTIMessage.build = 301;
+      msgCTIMessage.build = (int)AlbezaPbCTIProtocol.BuildNumber.BUILD_NUMBER;
       if (!Send<GenericCTIMessage>(msgCTIMessage, EAlbezaProtocol.PROTOCOL_CTI))
       {
         throw new CTIServiceException(string.Format(CultureInfo.CurrentCulture, ERROR_SENDING_MESSAGE, msgCTIMessage.message_type));
@@ -398,7 +398,7 @@ namespace NorviVan.CTIServiceAdapter
       GenericCTIMessage msgCTIMessage = new GenericCTIMessage();
       msgCTIMessage.message_type = GenericCTIMessage.MessageType.REGISTER_FAILED;
       msgCTIMessage.register_failed = msgRegisterFailed;
-      msgCTIMessage.build = 301;
+      msgCTIMessage.build = (int)AlbezaPbCTIProtocol.BuildNumber.BUILD_NUMBER;
       if (!Send<GenericCTIMessage>(msgCTIMessage, EAlbezaProtocol.PROTOCOL_CTI))
       {
         throw new CTIServiceException(string.Format(CultureInfo.CurrentCulture, ERROR_SENDING_MESSAGE, msgCTIMessage.message_type));
@@ -410,7 +410,7 @@ namespace NorviVan.CTIServiceAdapter
       GenericCTIMessage msgCTIMessage = new GenericCTIMessage();
       msgCTIMessage.message_type = GenericCTIMessage.MessageType.REGISTER_OK;
       msgCTIMessage.register_ok = msgRegisterOk;
-      msgCTIMessage.build = 301;
+      msgCTIMessage.build = (int)AlbezaPbCTIProtocol.BuildNumber.BUILD_NUMBER;
       if (!Send<GenericCTIMessage>(msgCTIMessage, EAlbezaProtocol.PROTOCOL_CTI))
       {
         throw new CTIServiceException(string.Format(CultureInfo.CurrentCulture, ERROR_SENDING_MESSAGE, msgCTIMessage.message_type));
@@ -422,7 +422,7 @@ namespace NorviVan.CTIServiceAdapter
       GenericCTIMessage msgCTIMessage = new GenericCTIMessage();
       msgCTIMessage.message_type = GenericCTIMessage.MessageType.MARK;
       msgCTIMessage.mark = msgMark;
-      msgCTIMessage.build = 301;
+      msgCTIMessage.build = (int)AlbezaPbCTIProtocol.BuildNumber.BUILD_NUMBER;
       if (!Send<GenericCTIMessage>(msgCTIMessage, EAlbezaProtocol.PROTOCOL_CTI))
       {
         throw new CTIServiceException(string.Format(CultureInfo.CurrentCulture, ERROR_SENDING_MESSAGE, msgCTIMessage.message_type));
@@ -441,7 +441,7 @@ namespace NorviVan.CTIServiceAdapter
       GenericCTIMessage msgCTIMessage = new GenericCTIMessage();
       msgCTIMessage.message_type = GenericCTIMessage.MessageType.CTI_CALL_UPDATE;
       msgCTIMessage.cti_call_update = msgCallUpdate;
-      msgCTIMessage.build = 301;
+      msgCTIMessage.build = (int)AlbezaPbCTIProtocol.BuildNumber.BUILD_NUMBER;
       if (!Send<GenericCTIMessage>(msgCTIMessage, EAlbezaProtocol.PROTOCOL_CTI))
       {
         throw new CTIServiceException(string.Format(CultureInfo.CurrentCulture, ERROR_SENDING_MESSAGE, msgCTIMessage.message_type));
@@ -457,7 +457,7 @@ namespace NorviVan.CTIServiceAdapter
       GenericCTIMessage msgCTIMessage = new GenericCTIMessage();
       msgCTIMessage.message_type = GenericCTIMessage.MessageType.CTI_DEVICE_UPDATE;
       msgCTIMessage.cti_device_update = msgDeviceUpdate;
-      msgCTIMessage.build = 301;
+      msgCTIMessage.build = (int)AlbezaPbCTIProtocol.BuildNumber.BUILD_NUMBER;
       if (!Send<GenericCTIMessage>(msgCTIMessage, EAlbezaProtocol.PROTOCOL_CTI))
       {
         throw new CTIServiceException(string.Format(CultureInfo.CurrentCulture, ERROR_SENDING_MESSAGE, msgCTIMessage.message_type));
@@ -469,7 +469,7 @@ namespace NorviVan.CTIServiceAdapter
       GenericCTIMessage msgCTIMessage = new GenericCTIMessage();
       msgCTIMessage.message_type = GenericCTIMessage.MessageType.CTI_ERROR;
       msgCTIMessage.cti_error = msgError;
-      msgCTIMessage.build = 301;
+      msgCTIMessage.build = (int)AlbezaPbCTIProtocol.BuildNumber.BUILD_NUMBER;
       if (!Send<GenericCTIMessage>(msgCTIMessage, EAlbezaProtocol.PROTOCOL_CTI))
       {
         throw new CTIServiceException(string.Format(CultureInfo.CurrentCulture, ERROR_SENDING_MESSAGE, msgCTIMessage.message_type));
@@ -481,7 +481,7 @@ namespace NorviVan.CTIServiceAdapter
       GenericCTIMessage msgCTIMessage = new GenericCTIMessage();
       msgCTIMessage.message_type = GenericCTIMessage.MessageType.CHANGE_PROVIDER;
       msgCTIMessage.change_provider = msgChangeProvider;
-      msgCTIMessage.build = 301;
+      msgCTIMessage.build = (int)AlbezaPbCTIProtocol.BuildNumber.BUILD_NUMBER;
       if (!Send<GenericCTIMessage>(msgCTIMessage, EAlbezaProtocol.PROTOCOL_CTI))
       {
         throw new CTIServiceException(string.Format(CultureInfo.CurrentCulture, ERROR_SENDING_MESSAGE, msgCTIMessage.message_type));

@@ -199,7 +199,7 @@ namespace NorviVan.CTIServiceAdapter
 
             //--------
             //  Copy the mandatory build number (version).
-            msgGeneric.build = 114;
+            msgGeneric.build = (int)BuildNumber.BUILD_NUMBER;
 
             //--------
             //  Send the message to the Melmevia service.
@@ -226,7 +226,7 @@ namespace NorviVan.CTIServiceAdapter
 
             //--------
             //  Copy the mandatory build number (version).
-            msgGeneric.build = 114;
+            msgGeneric.build = (int)BuildNumber.BUILD_NUMBER;
 
             //--------
             //  Send the message to the Melmevia service.
@@ -250,7 +250,7 @@ namespace NorviVan.CTIServiceAdapter
 
             //--------
             //  Copy the mandatory build number (version).
-            msgGeneric.build = 114;
+            msgGeneric.build = (int)BuildNumber.BUILD_NUMBER;
 
             //--------
             //  Send the message to the Melmevia service.
@@ -274,7 +274,7 @@ namespace NorviVan.CTIServiceAdapter
 
             //--------
             //  Copy the mandatory build number (version).
-            msgGeneric.build = 114;
+            msgGeneric.build = (int)BuildNumber.BUILD_NUMBER;
 
             //--------
             //  Send the message to the Melmevia service.
@@ -298,7 +298,7 @@ namespace NorviVan.CTIServiceAdapter
 
             //--------
             //  Copy the mandatory build number (version).
-            msgGeneric.build = 114;
+            msgGeneric.build = (int)BuildNumber.BUILD_NUMBER;
 
             //--------
             //  Send the message to the Melmevia service.
@@ -322,7 +322,7 @@ namespace NorviVan.CTIServiceAdapter
 
             //--------
             //  Copy the mandatory build number (version).
-            msgGeneric.build = 114;
+            msgGeneric.build = (int)BuildNumber.BUILD_NUMBER;
 
             //--------
             //  Send the message to the Melmevia service.
@@ -346,7 +346,7 @@ namespace NorviVan.CTIServiceAdapter
 
             //--------
             //  Copy the mandatory build number (version).
-            msgGeneric.build = 114;
+            msgGeneric.build = (int)BuildNumber.BUILD_NUMBER;
 
             //--------
             //  Send the message to the Melmevia service.
