@@ -127,8 +127,8 @@ namespace NorviVan.CTIServiceAdapter
 
                 //--------
                 //  Define message types to be handled: Connection, Custom...
-                m_client.OnProtoBufferMessageReceived = m_client.OnProtoBufferMessageReceived + new ProtoBufferMessageReceived(TcpIpMsgClient_OnProtoBufferMessageReceived);
-                m_client.OnConnectionLost = m_client.OnConnectionLost + new ConnectionLost(TcpIpMsgClient_OnConnectionLost);
+                m_client.OnProtoBufferMessageReceived += new ProtoBufferMessageReceived(TcpIpMsgClient_OnProtoBufferMessageReceived);
+                m_client.OnConnectionLost += new ConnectionLost(TcpIpMsgClient_OnConnectionLost);
             }
             catch (Exception exception)
             {
