@@ -127,8 +127,8 @@ namespace NorviVan.CTIServiceAdapter
 
                 //--------
                 //  Define message types to be handled: Connection, Custom...
-                m_client.OnProtoBufferMessageReceived = m_client.OnProtoBufferMessageReceived + new ProtoBufferMessageReceived(TcpIpMsgClient_OnProtoBufferMessageReceived);
-                m_client.OnConnectionLost = m_client.OnConnectionLost + new ConnectionLost(TcpIpMsgClient_OnConnectionLost);
+                m_client.OnProtoBufferMessageReceived += new ProtoBufferMessageReceived(TcpIpMsgClient_OnProtoBufferMessageReceived);
+                m_client.OnConnectionLost += new ConnectionLost(TcpIpMsgClient_OnConnectionLost);
             }
             catch (Exception exception)
             {
@@ -199,7 +199,7 @@ namespace NorviVan.CTIServiceAdapter
 
             //--------
             //  Copy the mandatory build number (version).
-            msgGeneric.build = 114;
+            msgGeneric.build = (int)BuildNumber.BUILD_NUMBER;
 
             //--------
             //  Send the message to the Melmevia service.
@@ -226,7 +226,7 @@ namespace NorviVan.CTIServiceAdapter
 
             //--------
             //  Copy the mandatory build number (version).
-            msgGeneric.build = 114;
+            msgGeneric.build = (int)BuildNumber.BUILD_NUMBER;
 
             //--------
             //  Send the message to the Melmevia service.
@@ -250,7 +250,7 @@ namespace NorviVan.CTIServiceAdapter
 
             //--------
             //  Copy the mandatory build number (version).
-            msgGeneric.build = 114;
+            msgGeneric.build = (int)BuildNumber.BUILD_NUMBER;
 
             //--------
             //  Send the message to the Melmevia service.
@@ -274,7 +274,7 @@ namespace NorviVan.CTIServiceAdapter
 
             //--------
             //  Copy the mandatory build number (version).
-            msgGeneric.build = 114;
+            msgGeneric.build = (int)BuildNumber.BUILD_NUMBER;
 
             //--------
             //  Send the message to the Melmevia service.
@@ -298,7 +298,7 @@ namespace NorviVan.CTIServiceAdapter
 
             //--------
             //  Copy the mandatory build number (version).
-            msgGeneric.build = 114;
+            msgGeneric.build = (int)BuildNumber.BUILD_NUMBER;
 
             //--------
             //  Send the message to the Melmevia service.
@@ -322,7 +322,7 @@ namespace NorviVan.CTIServiceAdapter
 
             //--------
             //  Copy the mandatory build number (version).
-            msgGeneric.build = 114;
+            msgGeneric.build = (int)BuildNumber.BUILD_NUMBER;
 
             //--------
             //  Send the message to the Melmevia service.
@@ -346,7 +346,7 @@ namespace NorviVan.CTIServiceAdapter
 
             //--------
             //  Copy the mandatory build number (version).
-            msgGeneric.build = 114;
+            msgGeneric.build = (int)BuildNumber.BUILD_NUMBER;
 
             //--------
             //  Send the message to the Melmevia service.
