@@ -43,36 +43,36 @@ namespace IxneNia
                                 }
                                 else if (proInst.PropertyType.FullName.StartsWith("System.Collections.Generic") && proInst.PropertyType.IsGenericType)
                                 {
-                                    Type type = proInst.PropertyType.GetGenericArguments()[0];
-                                    MethodInfo item = proInst.PropertyType.GetMethod("get_Item");
-                                    if (item == null)
+                                    Type elementType = proInst.PropertyType.GetGenericArguments()[0];
+                                    MethodInfo itemGetter = proInst.PropertyType.GetMethod("get_Item");
+                                    if (itemGetter == null)
                                     {
                                         // Fallback indexer lookup; if neither indexer nor Count
                                         // exists, only the type name is printed.
-                                        item = proInst.PropertyType.GetMethod("getItem");
+                                        itemGetter = proInst.PropertyType.GetMethod("getItem");
                                     }
 
-                                    PropertyInfo property2 = proInst.PropertyType.GetProperty("Count");
-                                    if ((property2 != null) && (item != null))
+                                    PropertyInfo countProperty = proInst.PropertyType.GetProperty("Count");
+                                    if ((countProperty != null) && (itemGetter != null))
                                     {
-                                        int num = (int) property2.GetValue(value, null);
-                                        if (num > 0)
+                                        int count = (int) countProperty.GetValue(value, null);
+                                        if (count > 0)
                                         {
-                                            for (int i = 0; i < num; i++)
+                                            for (int i = 0; i < count; i++)
                                             {
-                                                object obj3 = item.Invoke(value, new object[] { i });
-                                                if (type.FullName.StartsWith("System.Byte[]"))
+                                                object element = itemGetter.Invoke(value, new object[] { i });
+                                                if (elementType.FullName.StartsWith("System.Byte[]"))
                                                 {
-                                                    byte[] buffer2 = (byte[]) obj3;
+                                                    byte[] buffer2 = (byte[]) element;
                                                     str = str + "\"" + proInst.Name + ": " + IxneNia.ProtoConvert.Bytes2String(buffer2) + "\" ";
                                                 }
-                                                else if (type.BaseType == typeof(object) && type != typeof(string))
+                                                else if (elementType.BaseType == typeof(object) && elementType != typeof(string))
                                                 {
-                                                    str = str + proInst.Name + " { " + ProtoToString(obj3) + "} ";
+                                                    str = str + proInst.Name + " { " + ProtoToString(element) + "} ";
                                                 }
                                                 else
                                                 {
-                                                    str = str + proInst.Name + ": " + obj3.ToString() + " ";
+                                                    str = str + proInst.Name + ": " + element.ToString() + " ";
                                                 }
                                             }
                                         }
