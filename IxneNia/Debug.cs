@@ -35,10 +35,9 @@ namespace IxneNia
                                 if (String.Compare(proInst.PropertyType.FullName, "System.Byte[]", true) == 0)
                                 {
                                     sep = ": \"";
-                                    byte[] b = (byte[]) proInst.GetValue(Instance);
                                     // Byte fields are shown as Windows-1252 text in quotes, e.g.
                                     // {0x41,0x42} prints as "AB".
-                                    v = IxneNia.ProtoConvert.Bytes2String(b);
+                                    v = IxneNia.ProtoConvert.Bytes2String((byte[]) proInst.GetValue(Instance));
                                     retspace = "\" ";
                                 }
                                 else if (proInst.PropertyType.FullName.StartsWith("System.Collections.Generic") && proInst.PropertyType.IsGenericType)
@@ -63,8 +62,7 @@ namespace IxneNia
                                                 object element = itemGetter.Invoke(value, new object[] { i });
                                                 if (elementType.FullName.StartsWith("System.Byte[]"))
                                                 {
-                                                    byte[] buffer2 = (byte[]) element;
-                                                    str = str + "\"" + proInst.Name + ": " + IxneNia.ProtoConvert.Bytes2String(buffer2) + "\" ";
+                                                    str = str + "\"" + proInst.Name + ": " + IxneNia.ProtoConvert.Bytes2String((byte[]) element) + "\" ";
                                                 }
                                                 else if (elementType.BaseType == typeof(object) && elementType != typeof(string))
                                                 {
