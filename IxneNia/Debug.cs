@@ -20,8 +20,8 @@ namespace IxneNia
                     {
                         object value = proInst.GetValue(Instance);
                         string sep = "";
-                        string v = "";
-                        string retspace = "";
+                        string valueText = "";
+                        string suffix = "";
                         if (value != null)
                         {
                             // Framework types are printed as values; other classes are recursed
@@ -37,8 +37,8 @@ namespace IxneNia
                                     sep = ": \"";
                                     // Byte fields are shown as Windows-1252 text in quotes, e.g.
                                     // {0x41,0x42} prints as "AB".
-                                    v = IxneNia.ProtoConvert.Bytes2String((byte[]) proInst.GetValue(Instance));
-                                    retspace = "\" ";
+                                    valueText = IxneNia.ProtoConvert.Bytes2String((byte[]) proInst.GetValue(Instance));
+                                    suffix = "\" ";
                                 }
                                 else if (proInst.PropertyType.FullName.StartsWith("System.Collections.Generic") && proInst.PropertyType.IsGenericType)
                                 {
@@ -78,43 +78,43 @@ namespace IxneNia
                                     else
                                     {
                                         sep = ": ";
-                                        v = proInst.PropertyType.FullName;
-                                        retspace = " ";
+                                        valueText = proInst.PropertyType.FullName;
+                                        suffix = " ";
                                     }
                                 }
                                 else
                                 {
                                     sep = ": ";
-                                    v = proInst.GetValue(Instance).ToString();
-                                    retspace = " ";
+                                    valueText = proInst.GetValue(Instance).ToString();
+                                    suffix = " ";
                                 }
                             }
                             else if (proInst.PropertyType.BaseType == typeof(object))
                             {
                                 sep = " { ";
-                                v = ProtoToString(proInst.GetValue(Instance));
+                                valueText = ProtoToString(proInst.GetValue(Instance));
                                 // An empty nested message still prints as "name { } " rather than
                                 // being dropped.
-                                if (v.Length == 0)
+                                if (valueText.Length == 0)
                                 {
                                     sep = " {";
-                                    v = " ";
+                                    valueText = " ";
                                 }
 
-                                retspace = "} ";
+                                suffix = "} ";
                             }
                             else
                             {
                                 sep = ": ";
-                                v = proInst.GetValue(Instance).ToString();
-                                retspace = " ";
+                                valueText = proInst.GetValue(Instance).ToString();
+                                suffix = " ";
                             }
 
                             // Empty values, including empty strings and empty lists, are omitted
                             // entirely.
-                            if (v.Length > 0)
+                            if (valueText.Length > 0)
                             {
-                                str = str + proInst.Name + sep + v + retspace;
+                                str = str + proInst.Name + sep + valueText + suffix;
                             }
                         }
                     }
