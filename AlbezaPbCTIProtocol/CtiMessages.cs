@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Xml.Serialization;
 using System.Collections.Generic;
 using IxneNia;
-using Browsable = System.ComponentModel.BrowsableAttribute;
 using ProtoBuf;
 
 
