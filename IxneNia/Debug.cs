@@ -20,8 +20,8 @@ namespace IxneNia
                     {
                         object value = proInst.GetValue(Instance);
                         string sep = "";
-                        string v = "";
-                        string retspace = "";
+                        string valueText = "";
+                        string suffix = "";
                         if (value != null)
                         {
                             // Framework types are printed as values; other classes are recursed
@@ -35,44 +35,42 @@ namespace IxneNia
                                 if (String.Compare(proInst.PropertyType.FullName, "System.Byte[]", true) == 0)
                                 {
                                     sep = ": \"";
-                                    byte[] b = (byte[]) proInst.GetValue(Instance);
                                     // Byte fields are shown as Windows-1252 text in quotes, e.g.
                                     // {0x41,0x42} prints as "AB".
-                                    v = IxneNia.ProtoConvert.Bytes2String(b);
-                                    retspace = "\" ";
+                                    valueText = IxneNia.ProtoConvert.Bytes2String((byte[]) proInst.GetValue(Instance));
+                                    suffix = "\" ";
                                 }
                                 else if (proInst.PropertyType.FullName.StartsWith("System.Collections.Generic") && proInst.PropertyType.IsGenericType)
                                 {
-                                    Type type = proInst.PropertyType.GetGenericArguments()[0];
-                                    MethodInfo item = proInst.PropertyType.GetMethod("get_Item");
-                                    if (item == null)
+                                    Type elementType = proInst.PropertyType.GetGenericArguments()[0];
+                                    MethodInfo itemGetter = proInst.PropertyType.GetMethod("get_Item");
+                                    if (itemGetter == null)
                                     {
                                         // Fallback indexer lookup; if neither indexer nor Count
                                         // exists, only the type name is printed.
-                                        item = proInst.PropertyType.GetMethod("getItem");
+                                        itemGetter = proInst.PropertyType.GetMethod("getItem");
                                     }
 
-                                    PropertyInfo property2 = proInst.PropertyType.GetProperty("Count");
-                                    if ((property2 != null) && (item != null))
+                                    PropertyInfo countProperty = proInst.PropertyType.GetProperty("Count");
+                                    if ((countProperty != null) && (itemGetter != null))
                                     {
-                                        int num = (int) property2.GetValue(value, null);
-                                        if (num > 0)
+                                        int count = (int) countProperty.GetValue(value, null);
+                                        if (count > 0)
                                         {
-                                            for (int i = 0; i < num; i++)
+                                            for (int i = 0; i < count; i++)
                                             {
-                                                object obj3 = item.Invoke(value, new object[] { i });
-                                                if (type.FullName.StartsWith("System.Byte[]"))
+                                                object element = itemGetter.Invoke(value, new object[] { i });
+                                                if (elementType.FullName.StartsWith("System.Byte[]"))
                                                 {
-                                                    byte[] buffer2 = (byte[]) obj3;
-                                                    str = str + "\"" + proInst.Name + ": " + IxneNia.ProtoConvert.Bytes2String(buffer2) + "\" ";
+                                                    str = str + "\"" + proInst.Name + ": " + IxneNia.ProtoConvert.Bytes2String((byte[]) element) + "\" ";
                                                 }
-                                                else if (type.BaseType == typeof(object) && type != typeof(string))
+                                                else if (elementType.BaseType == typeof(object) && elementType != typeof(string))
                                                 {
-                                                    str = str + proInst.Name + " { " + ProtoToString(obj3) + "} ";
+                                                    str = str + proInst.Name + " { " + ProtoToString(element) + "} ";
                                                 }
                                                 else
                                                 {
-                                                    str = str + proInst.Name + ": " + obj3.ToString() + " ";
+                                                    str = str + proInst.Name + ": " + element.ToString() + " ";
                                                 }
                                             }
                                         }
@@ -80,43 +78,43 @@ namespace IxneNia
                                     else
                                     {
                                         sep = ": ";
-                                        v = proInst.PropertyType.FullName;
-                                        retspace = " ";
+                                        valueText = proInst.PropertyType.FullName;
+                                        suffix = " ";
                                     }
                                 }
                                 else
                                 {
                                     sep = ": ";
-                                    v = proInst.GetValue(Instance).ToString();
-                                    retspace = " ";
+                                    valueText = proInst.GetValue(Instance).ToString();
+                                    suffix = " ";
                                 }
                             }
                             else if (proInst.PropertyType.BaseType == typeof(object))
                             {
                                 sep = " { ";
-                                v = ProtoToString(proInst.GetValue(Instance));
+                                valueText = ProtoToString(proInst.GetValue(Instance));
                                 // An empty nested message still prints as "name { } " rather than
                                 // being dropped.
-                                if (v.Length == 0)
+                                if (valueText.Length == 0)
                                 {
                                     sep = " {";
-                                    v = " ";
+                                    valueText = " ";
                                 }
 
-                                retspace = "} ";
+                                suffix = "} ";
                             }
                             else
                             {
                                 sep = ": ";
-                                v = proInst.GetValue(Instance).ToString();
-                                retspace = " ";
+                                valueText = proInst.GetValue(Instance).ToString();
+                                suffix = " ";
                             }
 
                             // Empty values, including empty strings and empty lists, are omitted
                             // entirely.
-                            if (v.Length > 0)
+                            if (valueText.Length > 0)
                             {
-                                str = str + proInst.Name + sep + v + retspace;
+                                str = str + proInst.Name + sep + valueText + suffix;
                             }
                         }
                     }
