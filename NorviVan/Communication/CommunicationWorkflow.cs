@@ -122,7 +122,7 @@ namespace NorviVan.Communication
 
         internal void Initialize()
         {
-            AlbezaLogNET10.AlbezaLogNET10.Log("VLB", "CommunicationWorkflow.cs", (System.Char)'i', "APP: Communication initiated.");
+            AlbezaLogNET10.AlbezaLogNET10.Log("VLB", "CommunicationWorkflow.cs", 'i', "APP: Communication initiated.");
 
             DisableCTIReconnection = false;
 
@@ -179,7 +179,7 @@ namespace NorviVan.Communication
             // the lock; the flag is cleared only by the resume event.
             if (m_bSuspendServicesReconnection)
             {
-                AlbezaLogNET10.AlbezaLogNET10.Log("VLB", "CommunicationWorkflow.cs", (System.Char)'w', "APP: reconnection to the services is temporary disable due system suspend.");
+                AlbezaLogNET10.AlbezaLogNET10.Log("VLB", "CommunicationWorkflow.cs", 'w', "APP: reconnection to the services is temporary disable due system suspend.");
                 return;
             }
 
@@ -189,13 +189,13 @@ namespace NorviVan.Communication
                 // connections below are still checked on every call.
                 if (DisableCTIReconnection)
                 {
-                    AlbezaLogNET10.AlbezaLogNET10.Log("VLB", "CommunicationWorkflow.cs", (System.Char)'T', "CTI: reconnection to the service is temporary disabled.");
+                    AlbezaLogNET10.AlbezaLogNET10.Log("VLB", "CommunicationWorkflow.cs", 'T', "CTI: reconnection to the service is temporary disabled.");
                 }
                 else if (m_ctiService.Connected == false)
                 {
                     try
                     {
-                        AlbezaLogNET10.AlbezaLogNET10.Log("VLB", "CommunicationWorkflow.cs", (System.Char)'i', string.Format(CultureInfo.CurrentCulture, "CTI: Connecting to service (IP: {0}, port: {1}) ...", Settings.Default.CTI_Service_IP_Address, Settings.Default.CTI_Service_Port));
+                        AlbezaLogNET10.AlbezaLogNET10.Log("VLB", "CommunicationWorkflow.cs", 'i', string.Format(CultureInfo.CurrentCulture, "CTI: Connecting to service (IP: {0}, port: {1}) ...", Settings.Default.CTI_Service_IP_Address, Settings.Default.CTI_Service_Port));
                         // Connect must succeed before the request is sent; if it throws, the
                         // connection request is never sent and the UI is told the service is down.
                         m_ctiService.Connect(Settings.Default.CTI_Service_IP_Address, Settings.Default.CTI_Service_Port, Settings.Default.CTI_Service_Alive_Interval);
@@ -203,7 +203,7 @@ namespace NorviVan.Communication
                     }
                     catch (CTIServiceException)
                     {
-                        AlbezaLogNET10.AlbezaLogNET10.Log("VLB", "CommunicationWorkflow.cs", (System.Char)'w', "CTI: service cannot be reached.");
+                        AlbezaLogNET10.AlbezaLogNET10.Log("VLB", "CommunicationWorkflow.cs", 'w', "CTI: service cannot be reached.");
                         this.OnCTIServiceStateChanged(false);
                     }
                 }
@@ -212,7 +212,7 @@ namespace NorviVan.Communication
                 {
                     if (m_melmeviaClientService.Connected == false)
                     {
-                        AlbezaLogNET10.AlbezaLogNET10.Log("VLB", "CommunicationWorkflow.cs", (System.Char)'i', String.Format(CultureInfo.CurrentCulture, "VC: Connecting to service (IP: {0}, port: {1}) ...", Settings.Default.Melmevia_Client_IP_Address, Settings.Default.Melmevia_Client_Port));
+                        AlbezaLogNET10.AlbezaLogNET10.Log("VLB", "CommunicationWorkflow.cs", 'i', String.Format(CultureInfo.CurrentCulture, "VC: Connecting to service (IP: {0}, port: {1}) ...", Settings.Default.Melmevia_Client_IP_Address, Settings.Default.Melmevia_Client_Port));
                         // The agent client reuses the CTI keep-alive interval setting rather than
                         // one of its own.
                         m_melmeviaClientService.Connect(Settings.Default.Melmevia_Client_IP_Address, Settings.Default.Melmevia_Client_Port, Settings.Default.CTI_Service_Alive_Interval);
@@ -220,7 +220,7 @@ namespace NorviVan.Communication
                 }
                 catch (NortaVoException)
                 {
-                    AlbezaLogNET10.AlbezaLogNET10.Log("VLB", "CommunicationWorkflow.cs", (System.Char)'w', "VC: service cannot be reached.");
+                    AlbezaLogNET10.AlbezaLogNET10.Log("VLB", "CommunicationWorkflow.cs", 'w', "VC: service cannot be reached.");
                     this.OnMelmeviaClientStateChanged(false);
                 }
 
@@ -269,9 +269,9 @@ namespace NorviVan.Communication
             // interleave.
             lock (this)
             {
-                AlbezaLogNET10.AlbezaLogNET10.Log("VLB", "CommunicationWorkflow.cs", (System.Char)'i', "APP: Resetting connections...");
+                AlbezaLogNET10.AlbezaLogNET10.Log("VLB", "CommunicationWorkflow.cs", 'i', "APP: Resetting connections...");
 
-                AlbezaLogNET10.AlbezaLogNET10.Log("VLB", "CommunicationWorkflow.cs", (System.Char)'i', "CTI: reconnection to the service is enabled.");
+                AlbezaLogNET10.AlbezaLogNET10.Log("VLB", "CommunicationWorkflow.cs", 'i', "CTI: reconnection to the service is enabled.");
                 // A reset is the point where an extension conflict block is lifted.
                 DisableCTIReconnection = false;
 
@@ -280,7 +280,7 @@ namespace NorviVan.Communication
 
                 try
                 {
-                    AlbezaLogNET10.AlbezaLogNET10.Log("VLB", "CommunicationWorkflow.cs", (System.Char)'i', "CTI: Disconnecting from the CTI service.");
+                    AlbezaLogNET10.AlbezaLogNET10.Log("VLB", "CommunicationWorkflow.cs", 'i', "CTI: Disconnecting from the CTI service.");
                     // Each service is torn down in its own try block so a failure on one still
                     // lets the others be disconnected.
                     m_ctiService.Disconnect();
@@ -296,7 +296,7 @@ namespace NorviVan.Communication
 
                 try
                 {
-                    AlbezaLogNET10.AlbezaLogNET10.Log("VLB", "CommunicationWorkflow.cs", (System.Char)'i', "VC: Disconnecting from the Melmevia Client service.");
+                    AlbezaLogNET10.AlbezaLogNET10.Log("VLB", "CommunicationWorkflow.cs", 'i', "VC: Disconnecting from the Melmevia Client service.");
                     m_melmeviaClientService.Disconnect();
                 }
                 catch (NortaVoException)
@@ -312,7 +312,7 @@ namespace NorviVan.Communication
                 {
                     lock (m_lyncEndpoint)
                     {
-                        AlbezaLogNET10.AlbezaLogNET10.Log("VLB", "CommunicationWorkflow.cs", (System.Char)'i', "LYNC: Disconnecting from the Lync Client.");
+                        AlbezaLogNET10.AlbezaLogNET10.Log("VLB", "CommunicationWorkflow.cs", 'i', "LYNC: Disconnecting from the Lync Client.");
                         // The endpoint is disposed rather than disconnected; ConnectToServices
                         // later calls Initialize again when it sees it is no longer connected.
                         m_lyncEndpoint.Dispose();
@@ -332,20 +332,20 @@ namespace NorviVan.Communication
         #region Windows system events handlers
         private void SystemEvents_PowerModeChanged(object sender, PowerModeChangedEventArgs e)
         {
-            AlbezaLogNET10.AlbezaLogNET10.Log("VLB", "CommunicationWorkflow.cs", (System.Char)'i', string.Format(CultureInfo.CurrentCulture, "SYS: Windows power mode changed ({0}).", e.Mode));
+            AlbezaLogNET10.AlbezaLogNET10.Log("VLB", "CommunicationWorkflow.cs", 'i', string.Format(CultureInfo.CurrentCulture, "SYS: Windows power mode changed ({0}).", e.Mode));
 
             // Suspending sets the flag before resetting, so the reconnect requests that the
             // resulting disconnect events may cause are refused until resume.
             if (e.Mode == PowerModes.Suspend)
             {
-                AlbezaLogNET10.AlbezaLogNET10.Log("VLB", "CommunicationWorkflow.cs", (System.Char)'T', "SYS: Suspending services reconnection and disconnecting services.");
+                AlbezaLogNET10.AlbezaLogNET10.Log("VLB", "CommunicationWorkflow.cs", 'T', "SYS: Suspending services reconnection and disconnecting services.");
                 m_bSuspendServicesReconnection = true;
 
                 this.ResetConnections();
             }
             else if (e.Mode == PowerModes.Resume)
             {
-                AlbezaLogNET10.AlbezaLogNET10.Log("VLB", "CommunicationWorkflow.cs", (System.Char)'T', "SYS: Reactivating services reconnection.");
+                AlbezaLogNET10.AlbezaLogNET10.Log("VLB", "CommunicationWorkflow.cs", 'T', "SYS: Reactivating services reconnection.");
                 // Resume only re-enables reconnection; the connections come back on the next
                 // ConnectToServices call, not here.
                 m_bSuspendServicesReconnection = false;
@@ -354,17 +354,17 @@ namespace NorviVan.Communication
 
         private void SystemEvents_SessionEnding(object sender, SessionEndingEventArgs e)
         {
-            AlbezaLogNET10.AlbezaLogNET10.Log("VLB", "CommunicationWorkflow.cs", (System.Char)'i', string.Format(CultureInfo.CurrentCulture, "SYS: Windows session ending ({0}).", e.Reason));
+            AlbezaLogNET10.AlbezaLogNET10.Log("VLB", "CommunicationWorkflow.cs", 'i', string.Format(CultureInfo.CurrentCulture, "SYS: Windows session ending ({0}).", e.Reason));
         }
 
         private void SystemEvents_SessionEnded(object sender, SessionEndedEventArgs e)
         {
-            AlbezaLogNET10.AlbezaLogNET10.Log("VLB", "CommunicationWorkflow.cs", (System.Char)'i', string.Format(CultureInfo.CurrentCulture, "SYS: Windows session ended ({0}).", e.Reason));
+            AlbezaLogNET10.AlbezaLogNET10.Log("VLB", "CommunicationWorkflow.cs", 'i', string.Format(CultureInfo.CurrentCulture, "SYS: Windows session ended ({0}).", e.Reason));
         }
 
         private void SystemEvents_SessionSwitch(object sender, SessionSwitchEventArgs e)
         {
-            AlbezaLogNET10.AlbezaLogNET10.Log("VLB", "CommunicationWorkflow.cs", (System.Char)'i', string.Format(CultureInfo.CurrentCulture, "SYS: Windows session switch ({0}).", e.Reason));
+            AlbezaLogNET10.AlbezaLogNET10.Log("VLB", "CommunicationWorkflow.cs", 'i', string.Format(CultureInfo.CurrentCulture, "SYS: Windows session switch ({0}).", e.Reason));
 
             // Only a logon or a console or remote connect to the session counts as the user being
             // back; lock and disconnect reasons are only logged.
@@ -385,13 +385,13 @@ namespace NorviVan.Communication
         #region CTI Service adapter events
         private void m_ctiService_OnServiceConnected()
         {
-            AlbezaLogNET10.AlbezaLogNET10.Log("VLB", "CommunicationWorkflow.cs", (System.Char)'i', "CTI: service connected.");
+            AlbezaLogNET10.AlbezaLogNET10.Log("VLB", "CommunicationWorkflow.cs", 'i', "CTI: service connected.");
             this.OnCTIServiceStateChanged(true);
         }
 
         private void m_ctiService_OnServiceDisconnected()
         {
-            AlbezaLogNET10.AlbezaLogNET10.Log("VLB", "CommunicationWorkflow.cs", (System.Char)'w', "CTI: service disconnected.");
+            AlbezaLogNET10.AlbezaLogNET10.Log("VLB", "CommunicationWorkflow.cs", 'w', "CTI: service disconnected.");
             this.OnCTIServiceStateChanged(false);
         }
 
@@ -401,17 +401,17 @@ namespace NorviVan.Communication
             // text and does not close the connection.
             if (msgConnectionResponse.result == 0)
             {
-                AlbezaLogNET10.AlbezaLogNET10.Log("VLB", "CommunicationWorkflow.cs", (System.Char)'i', "CTI: connection response received (SUCCESS).");
+                AlbezaLogNET10.AlbezaLogNET10.Log("VLB", "CommunicationWorkflow.cs", 'i', "CTI: connection response received (SUCCESS).");
             }
             else
             {
-                AlbezaLogNET10.AlbezaLogNET10.Log("VLB", "CommunicationWorkflow.cs", (System.Char)'i', string.Format(CultureInfo.CurrentCulture, "CTI: connection response received (FAILURE: {0}).", ProtoConvert.Bytes2String(msgConnectionResponse.reason)));
+                AlbezaLogNET10.AlbezaLogNET10.Log("VLB", "CommunicationWorkflow.cs", 'i', string.Format(CultureInfo.CurrentCulture, "CTI: connection response received (FAILURE: {0}).", ProtoConvert.Bytes2String(msgConnectionResponse.reason)));
             }
         }
 
         private void m_ctiService_OnRegisterReceived(Register msgRegister)
         {
-            AlbezaLogNET10.AlbezaLogNET10.Log("VLB", "CommunicationWorkflow.cs", (System.Char)'i', "CTI: register received.");
+            AlbezaLogNET10.AlbezaLogNET10.Log("VLB", "CommunicationWorkflow.cs", 'i', "CTI: register received.");
             // The UI is marked as monitored before the reply is sent, even when the reply turns
             // out to be a register failure.
             this.OnCTIServiceMonitoredChanged(true);
@@ -430,7 +430,7 @@ namespace NorviVan.Communication
                         // the Lync voice modality could be already connected in another phone call.
                         if (m_lyncEndpoint.CalculateWhetherInAnotherConversation(null))
                         {
-                            AlbezaLogNET10.AlbezaLogNET10.Log("VLB", "CommunicationWorkflow.cs", (System.Char)'w', "CTI: Device update is suppressed due active conversation.");
+                            AlbezaLogNET10.AlbezaLogNET10.Log("VLB", "CommunicationWorkflow.cs", 'w', "CTI: Device update is suppressed due active conversation.");
                         }
                         else
                         {
@@ -455,19 +455,19 @@ namespace NorviVan.Communication
 
         private void m_ctiService_OnUnregisterReceived(Unregister msgUnregister)
         {
-            AlbezaLogNET10.AlbezaLogNET10.Log("VLB", "CommunicationWorkflow.cs", (System.Char)'i', "CTI: unregister received.");
+            AlbezaLogNET10.AlbezaLogNET10.Log("VLB", "CommunicationWorkflow.cs", 'i', "CTI: unregister received.");
             this.OnCTIServiceMonitoredChanged(false);
             this.OnCTIDetailedStatus("DEVICE STATUS: OUTOFSERVICE - Unregistered");
         }
 
         private void m_ctiService_OnRegisterOkReceived(RegisterOk msgRegisterOk)
         {
-            AlbezaLogNET10.AlbezaLogNET10.Log("VLB", "CommunicationWorkflow.cs", (System.Char)'i', "CTI: register OK received.");
+            AlbezaLogNET10.AlbezaLogNET10.Log("VLB", "CommunicationWorkflow.cs", 'i', "CTI: register OK received.");
         }
 
         private void m_ctiService_OnRegisterFailedReceived(RegisterFailed msgRegisterFailed)
         {
-            AlbezaLogNET10.AlbezaLogNET10.Log("VLB", "CommunicationWorkflow.cs", (System.Char)'i', "CTI: register failed received.");
+            AlbezaLogNET10.AlbezaLogNET10.Log("VLB", "CommunicationWorkflow.cs", 'i', "CTI: register failed received.");
         }
 
         internal void m_ctiService_OnCtiErrorReceived(CTIError msgCTIError)
@@ -475,7 +475,7 @@ namespace NorviVan.Communication
             string strErrorCode = ProtoConvert.Bytes2String(msgCTIError.error_code);
             string strMessage   = ProtoConvert.Bytes2String(msgCTIError.message);
 
-            AlbezaLogNET10.AlbezaLogNET10.Log("VLB", "CommunicationWorkflow.cs", (System.Char)'i', string.Format(CultureInfo.CurrentCulture, "CTI: error received (error code: {0}, message: {1}).", strErrorCode, strMessage));
+            AlbezaLogNET10.AlbezaLogNET10.Log("VLB", "CommunicationWorkflow.cs", 'i', string.Format(CultureInfo.CurrentCulture, "CTI: error received (error code: {0}, message: {1}).", strErrorCode, strMessage));
 
             // The comparison ignores case, so "extension_conflict" also stops reconnection; it
             // stays stopped until ResetConnections or Initialize clears the flag.
@@ -484,7 +484,7 @@ namespace NorviVan.Communication
                 // Set before the UI is told of the error, so a reconnect attempt triggered by that
                 // message already sees reconnection disabled.
                 DisableCTIReconnection = true;
-                AlbezaLogNET10.AlbezaLogNET10.Log("VLB", "CommunicationWorkflow.cs", (System.Char)'i', "CTI: reconnection to the service is temporary disabled.");
+                AlbezaLogNET10.AlbezaLogNET10.Log("VLB", "CommunicationWorkflow.cs", 'i', "CTI: reconnection to the service is temporary disabled.");
             }
 
             this.OnDisplayErrorMessage(strErrorCode, strMessage);
@@ -496,7 +496,7 @@ namespace NorviVan.Communication
         /// </summary>
         private void m_ctiService_OnCTIActionReceived(CTIAction msgCTIAction)
         {
-            AlbezaLogNET10.AlbezaLogNET10.Log("VLB", "CommunicationWorkflow.cs", (System.Char)'i', string.Format(CultureInfo.CurrentCulture, "CTI: TAPI action requested ({0}).", msgCTIAction.action));
+            AlbezaLogNET10.AlbezaLogNET10.Log("VLB", "CommunicationWorkflow.cs", 'i', string.Format(CultureInfo.CurrentCulture, "CTI: TAPI action requested ({0}).", msgCTIAction.action));
 
             try
             {
@@ -548,10 +548,10 @@ namespace NorviVan.Communication
                     case eCTIAction.CTIACTION_PICKUP:
                         // Pickup and unknown actions are only logged, yet still answered as
                         // successful below.
-                        AlbezaLogNET10.AlbezaLogNET10.Log("VLB", "CommunicationWorkflow.cs", (System.Char)'w', "CTI: pickup action currently not supported.");
+                        AlbezaLogNET10.AlbezaLogNET10.Log("VLB", "CommunicationWorkflow.cs", 'w', "CTI: pickup action currently not supported.");
                         break;
                     default:
-                        AlbezaLogNET10.AlbezaLogNET10.Log("VLB", "CommunicationWorkflow.cs", (System.Char)'w', string.Format(CultureInfo.CurrentCulture, "CTI: unknown CTI action ({0}).", msgCTIAction.action));
+                        AlbezaLogNET10.AlbezaLogNET10.Log("VLB", "CommunicationWorkflow.cs", 'w', string.Format(CultureInfo.CurrentCulture, "CTI: unknown CTI action ({0}).", msgCTIAction.action));
                         break;
                 }
 
@@ -570,7 +570,7 @@ namespace NorviVan.Communication
         #region Melmevia Client service events
         private void m_melmeviaClientService_OnServiceConnected()
         {
-            AlbezaLogNET10.AlbezaLogNET10.Log("VLB", "CommunicationWorkflow.cs", (System.Char)'i', "VC: service connected.");
+            AlbezaLogNET10.AlbezaLogNET10.Log("VLB", "CommunicationWorkflow.cs", 'i', "VC: service connected.");
             this.OnMelmeviaClientStateChanged(true);
 
             try
@@ -588,7 +588,7 @@ namespace NorviVan.Communication
 
         private void m_melmeviaClientService_OnServiceDisconnected()
         {
-            AlbezaLogNET10.AlbezaLogNET10.Log("VLB", "CommunicationWorkflow.cs", (System.Char)'w', "VC: service disconnected.");
+            AlbezaLogNET10.AlbezaLogNET10.Log("VLB", "CommunicationWorkflow.cs", 'w', "VC: service disconnected.");
             this.OnMelmeviaClientStateChanged(false);
         }
         #endregion
@@ -596,7 +596,7 @@ namespace NorviVan.Communication
         #region Lync endpoint events
         private void m_lyncEndpoint_OnLyncConnected()
         {
-            AlbezaLogNET10.AlbezaLogNET10.Log("VLB", "CommunicationWorkflow.cs", (System.Char)'i', "LYNC: connected to the server.");
+            AlbezaLogNET10.AlbezaLogNET10.Log("VLB", "CommunicationWorkflow.cs", 'i', "LYNC: connected to the server.");
             this.OnLyncClientStateChanged(true);
 
             // send connecting update.
@@ -619,7 +619,7 @@ namespace NorviVan.Communication
 
         private void m_lyncEndpoint_OnLyncDisconnected()
         {
-            AlbezaLogNET10.AlbezaLogNET10.Log("VLB", "CommunicationWorkflow.cs", (System.Char)'w', "LYNC: disconnected from the server.");
+            AlbezaLogNET10.AlbezaLogNET10.Log("VLB", "CommunicationWorkflow.cs", 'w', "LYNC: disconnected from the server.");
             this.OnLyncClientStateChanged(false);
 
             // send out of service update.
@@ -659,16 +659,16 @@ namespace NorviVan.Communication
                             {
                                 if (call.Direction == ELyncCallDirection.CALL_DIRECTION_INCOMING)
                                 {
-                                    AlbezaLogNET10.AlbezaLogNET10.Log("VLB", "CommunicationWorkflow.cs", (System.Char)'i', string.Format(CultureInfo.CurrentCulture, "LYNC: New incoming call from {0} (transferred by {1}).", call.ConnectedId, call.CallerId));
+                                    AlbezaLogNET10.AlbezaLogNET10.Log("VLB", "CommunicationWorkflow.cs", 'i', string.Format(CultureInfo.CurrentCulture, "LYNC: New incoming call from {0} (transferred by {1}).", call.ConnectedId, call.CallerId));
                                 }
                                 else
                                 {
-                                    AlbezaLogNET10.AlbezaLogNET10.Log("VLB", "CommunicationWorkflow.cs", (System.Char)'i', string.Format(CultureInfo.CurrentCulture, "LYNC: New outgoing call to {0} (transferred by {1}).", call.ConnectedId, call.CalledId));
+                                    AlbezaLogNET10.AlbezaLogNET10.Log("VLB", "CommunicationWorkflow.cs", 'i', string.Format(CultureInfo.CurrentCulture, "LYNC: New outgoing call to {0} (transferred by {1}).", call.ConnectedId, call.CalledId));
                                 }
                             }
                             else if (call.Direction == ELyncCallDirection.CALL_DIRECTION_OUTGOING)
                             {
-                                AlbezaLogNET10.AlbezaLogNET10.Log("VLB", "CommunicationWorkflow.cs", (System.Char)'i', string.Format(CultureInfo.CurrentCulture, "LYNC: New outgoing call to {0}.", call.CalledId));
+                                AlbezaLogNET10.AlbezaLogNET10.Log("VLB", "CommunicationWorkflow.cs", 'i', string.Format(CultureInfo.CurrentCulture, "LYNC: New outgoing call to {0}.", call.CalledId));
 
                                 // An outgoing call is reported as offered, then the device as
                                 // busy, then originated, delivered and established, all at once
@@ -688,11 +688,11 @@ namespace NorviVan.Communication
                     {
                         if (call.IsTransferred)
                         {
-                            AlbezaLogNET10.AlbezaLogNET10.Log("VLB", "CommunicationWorkflow.cs", (System.Char)'i', string.Format(CultureInfo.CurrentCulture, "LYNC: New incoming call from {0} (transferred by {1}).", call.ConnectedId, call.CallerId));
+                            AlbezaLogNET10.AlbezaLogNET10.Log("VLB", "CommunicationWorkflow.cs", 'i', string.Format(CultureInfo.CurrentCulture, "LYNC: New incoming call from {0} (transferred by {1}).", call.ConnectedId, call.CallerId));
                         }
                         else
                         {
-                            AlbezaLogNET10.AlbezaLogNET10.Log("VLB", "CommunicationWorkflow.cs", (System.Char)'i', string.Format(CultureInfo.CurrentCulture, "LYNC: New incoming call from {0}.", call.CallerId));
+                            AlbezaLogNET10.AlbezaLogNET10.Log("VLB", "CommunicationWorkflow.cs", 'i', string.Format(CultureInfo.CurrentCulture, "LYNC: New incoming call from {0}.", call.CallerId));
                         }
 
                         // Incoming calls get offered, ringing and accepted; busy follows only when
@@ -776,13 +776,13 @@ namespace NorviVan.Communication
                         }
                         else
                         {
-                            AlbezaLogNET10.AlbezaLogNET10.Log("VLB", "CommunicationWorkflow.cs", (System.Char)'i', "LYNC: OnHoldPendTransfer state ignored due to incoming call.");
+                            AlbezaLogNET10.AlbezaLogNET10.Log("VLB", "CommunicationWorkflow.cs", 'i', "LYNC: OnHoldPendTransfer state ignored due to incoming call.");
                         }
                         break;
                     }
                     case ModalityState.Disconnected:
                     {
-                        AlbezaLogNET10.AlbezaLogNET10.Log("VLB", "CommunicationWorkflow.cs", (System.Char)'i', "LYNC: Call ended.");
+                        AlbezaLogNET10.AlbezaLogNET10.Log("VLB", "CommunicationWorkflow.cs", 'i', "LYNC: Call ended.");
                         this.HandleCallEnding(call);
                         break;
                     }
@@ -826,7 +826,7 @@ namespace NorviVan.Communication
                 }
                 else
                 {
-                    AlbezaLogNET10.AlbezaLogNET10.Log("VLB", "CommunicationWorkflow.cs", (System.Char)'w', "LYNC: Unknown call direction.");
+                    AlbezaLogNET10.AlbezaLogNET10.Log("VLB", "CommunicationWorkflow.cs", 'w', "LYNC: Unknown call direction.");
                     // With an unknown direction the call stays at offered and the final
                     // conferenced update is not sent.
                     return;
@@ -864,7 +864,7 @@ namespace NorviVan.Communication
                 // no other conversation remains.
                 if (m_lyncEndpoint != null && m_lyncEndpoint.CalculateWhetherInAnotherConversation(call))
                 {
-                    AlbezaLogNET10.AlbezaLogNET10.Log("VLB", "CommunicationWorkflow.cs", (System.Char)'w', "CTI: Device update is suppressed due active conversation.");
+                    AlbezaLogNET10.AlbezaLogNET10.Log("VLB", "CommunicationWorkflow.cs", 'w', "CTI: Device update is suppressed due active conversation.");
                 }
                 else
                 {
@@ -888,7 +888,7 @@ namespace NorviVan.Communication
 
         public void Dispose()
         {
-            AlbezaLogNET10.AlbezaLogNET10.Log("VLB", "CommunicationWorkflow.cs", (System.Char)'i', "APP: Communication ending ...");
+            AlbezaLogNET10.AlbezaLogNET10.Log("VLB", "CommunicationWorkflow.cs", 'i', "APP: Communication ending ...");
 
             // unregister Windws system events
             SystemEvents.PowerModeChanged -= new PowerModeChangedEventHandler(SystemEvents_PowerModeChanged);
@@ -954,7 +954,7 @@ namespace NorviVan.Communication
                 }
             }
 
-            AlbezaLogNET10.AlbezaLogNET10.Log("VLB", "CommunicationWorkflow.cs", (System.Char)'i', "APP: Communication ended.");
+            AlbezaLogNET10.AlbezaLogNET10.Log("VLB", "CommunicationWorkflow.cs", 'i', "APP: Communication ended.");
             // The logger is stopped last, after the final message, so every shutdown step above
             // can still log.
             AlbezaLogNET10.AlbezaLogNET10.Stop();
