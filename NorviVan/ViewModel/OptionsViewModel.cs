@@ -622,7 +622,7 @@ namespace NorviVan.ViewModel
                 // the new language.
                 LocalizationManager.UICulture = new CultureInfo(Properties.Settings.Default.Language);
                 AlbezaLogNET10.AlbezaLogNET10.Log("VLB", "OptionsViewModel.cs", 'i', string.Format(CultureInfo.CurrentCulture, "Application language changed to: {0}.", Properties.Settings.Default.Language));
-                ((App)App.Current).ViewModel.RefreshLocalizableContent();
+                App.Current.ViewModel.RefreshLocalizableContent();
             }
 
             // Close window

@@ -630,19 +630,19 @@ namespace NorviVan.Communication.Lync
                     // the four listed returns an empty list after a warning.
                     if (Properties.Settings.Default.Language == "en-US")
                     {
-                        return (m_lyncClient.Self.GetPublishableCustomAvailabilityStates(1033) as IList<CustomAvailabilityState>);
+                        return m_lyncClient.Self.GetPublishableCustomAvailabilityStates(1033);
                     }
                     else if (Properties.Settings.Default.Language == "de-DE")
                     {
-                        return (m_lyncClient.Self.GetPublishableCustomAvailabilityStates(1031) as IList<CustomAvailabilityState>);
+                        return m_lyncClient.Self.GetPublishableCustomAvailabilityStates(1031);
                     }
                     else if (Properties.Settings.Default.Language == "nl-BE")
                     {
-                        return (m_lyncClient.Self.GetPublishableCustomAvailabilityStates(2067) as IList<CustomAvailabilityState>);
+                        return m_lyncClient.Self.GetPublishableCustomAvailabilityStates(2067);
                     }
                     else if (Properties.Settings.Default.Language == "fr-FR")
                     {
-                        return (m_lyncClient.Self.GetPublishableCustomAvailabilityStates(1036) as IList<CustomAvailabilityState>);
+                        return m_lyncClient.Self.GetPublishableCustomAvailabilityStates(1036);
                     }
                     else
                     {
