@@ -32,13 +32,13 @@ namespace NorviVan.ViewModel
             }
         }
 
-        private int m_strCtiServicePort;
+        private int m_nCtiServicePort;
         public int CtiServicePort
         {
-            get { return m_strCtiServicePort; }
+            get { return m_nCtiServicePort; }
             set
             {
-                m_strCtiServicePort = value;
+                m_nCtiServicePort = value;
                 RaisePropertyChanged("CtiServicePort");
             }
         }
@@ -54,13 +54,13 @@ namespace NorviVan.ViewModel
             }
         }
 
-        private int m_strMelmeviaClientPort;
+        private int m_nMelmeviaClientPort;
         public int MelmeviaClientPort
         {
-            get { return m_strMelmeviaClientPort; }
+            get { return m_nMelmeviaClientPort; }
             set
             {
-                m_strMelmeviaClientPort = value;
+                m_nMelmeviaClientPort = value;
                 RaisePropertyChanged("MelmeviaClientPort");
             }
         }
@@ -479,9 +479,9 @@ namespace NorviVan.ViewModel
         private void Load()
         {
             m_strCtiServiceIpAddress = Properties.Settings.Default.CTI_Service_IP_Address;
-            m_strCtiServicePort = Properties.Settings.Default.CTI_Service_Port;
+            m_nCtiServicePort = Properties.Settings.Default.CTI_Service_Port;
             m_strMelmeviaClientIpAddress = Properties.Settings.Default.Melmevia_Client_IP_Address;
-            m_strMelmeviaClientPort = Properties.Settings.Default.Melmevia_Client_Port;
+            m_nMelmeviaClientPort = Properties.Settings.Default.Melmevia_Client_Port;
             m_bSynchronizePresence = Properties.Settings.Default.Synchronize_Presence;
             m_strLyncSipAddress = StripSipAddressHeader(Properties.Settings.Default.Lync_Client_SIP);
             m_bLyncAutoSignIn = Properties.Settings.Default.Lync_Auto_SignIn;
@@ -561,9 +561,9 @@ namespace NorviVan.ViewModel
         {
             // Store data in application settings
             Properties.Settings.Default.CTI_Service_IP_Address = m_strCtiServiceIpAddress;
-            Properties.Settings.Default.CTI_Service_Port = m_strCtiServicePort;
+            Properties.Settings.Default.CTI_Service_Port = m_nCtiServicePort;
             Properties.Settings.Default.Melmevia_Client_IP_Address = m_strMelmeviaClientIpAddress;
-            Properties.Settings.Default.Melmevia_Client_Port = m_strMelmeviaClientPort;
+            Properties.Settings.Default.Melmevia_Client_Port = m_nMelmeviaClientPort;
             Properties.Settings.Default.Synchronize_Presence = m_bSynchronizePresence;
             Properties.Settings.Default.Lync_Client_SIP = StripSipAddressHeader(m_strLyncSipAddress);
             Properties.Settings.Default.Lync_Auto_SignIn = m_bLyncAutoSignIn;
