@@ -70,9 +70,9 @@ namespace NorviVan
 			}
 
             Assembly Assembly = Assembly.GetExecutingAssembly();
-            string MyDoscuments = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData);
+            string LocalAppData = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData);
             // LOG_PATH contains subfolders, and Create builds any missing folders along the path.
-            DirectoryInfo LogDirectory = new DirectoryInfo(Path.Combine(MyDoscuments, LOG_PATH));
+            DirectoryInfo LogDirectory = new DirectoryInfo(Path.Combine(LocalAppData, LOG_PATH));
             if (!LogDirectory.Exists)
             {
                 LogDirectory.Create();

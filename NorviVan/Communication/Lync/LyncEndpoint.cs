@@ -1385,14 +1385,14 @@ namespace NorviVan.Communication.Lync
                     string statusMessage = (string)self.GetContactInformation(ContactInformationType.NotesText);
                     string statusMessageId = (string)self.GetContactInformation(ContactInformationType.ActivityId);
                     List<LocaleString> locales = new List<LocaleString>();
-                    object inforamtion = self.GetContactInformation(ContactInformationType.NotesLocalized);
+                    object notesLocalized = self.GetContactInformation(ContactInformationType.NotesLocalized);
 
-                    if (inforamtion != null)
+                    if (notesLocalized != null)
                     {
                         // If NotesLocalized is not a List<object>, the cast gives null and the
                         // foreach throws NullReferenceException. Items that are not LocaleString
                         // are added as null entries.
-                        List<object> list = inforamtion as List<object>;
+                        List<object> list = notesLocalized as List<object>;
 
                         foreach (object obj in list)
                         {
@@ -1856,8 +1856,8 @@ namespace NorviVan.Communication.Lync
             // Input that parses as an Int64 gets a "tel:" prefix, for example "4711" becomes
             // "tel:4711" and "+4930123456789" becomes "tel:+4930123456789". Anything else, such as
             // a "sip:" URI, is passed through unchanged.
-            long headingNumber = 0;
-            if (Int64.TryParse(strDialedNumber, out headingNumber))
+            long number = 0;
+            if (Int64.TryParse(strDialedNumber, out number))
             {
                 return "tel:" + strDialedNumber;
             }
