@@ -1007,7 +1007,7 @@ namespace NorviVan.Communication.Lync
                 }
 
                 // The held call is flagged before it is put on hold. The flag is read by
-                // LyncConversation, whose handling is not part of this file.
+                // CommunicationWorkflow when it reports the hold.
                 activeConversation.OnHoldPendTransfer = true;
 
                 PutConversationOnHold(activeConversation.CallHandle);
