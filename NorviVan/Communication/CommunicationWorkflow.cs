@@ -109,8 +109,7 @@ namespace NorviVan.Communication
             {
                 // Each read returns the current counter value and then advances it, so successive
                 // reads give "0", "1", "2" and so on in invariant culture.
-                int nUID = s_nUID++;
-                return nUID.ToString(CultureInfo.InvariantCulture);
+                return (s_nUID++).ToString(CultureInfo.InvariantCulture);
             }
         }
 
