@@ -128,17 +128,17 @@ namespace NorviVan
             
             // This path is built the same way in Application_Exit. Both must stay identical so
             // that the file imported here is the one exported there.
-            string ApplicationData = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "Melmevia", "NorviVan.exe.config");
-            if (File.Exists(ApplicationData))
+            string RemoteConfigurationFile = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "Melmevia", "NorviVan.exe.config");
+            if (File.Exists(RemoteConfigurationFile))
             {
-                AlbezaLogNET10.AlbezaLogNET10.Log("VLB", "App.xaml.cs", 'i', String.Format(CultureInfo.InvariantCulture, "APP: Remote configuration found on location {0}", ApplicationData));
+                AlbezaLogNET10.AlbezaLogNET10.Log("VLB", "App.xaml.cs", 'i', String.Format(CultureInfo.InvariantCulture, "APP: Remote configuration found on location {0}", RemoteConfigurationFile));
                 
                 // Retrieve remote configuration adjustments.
-                RemoteConfiguration.Import(ApplicationData);	
+                RemoteConfiguration.Import(RemoteConfigurationFile);	
             }
             else
             {
-                AlbezaLogNET10.AlbezaLogNET10.Log("VLB", "App.xaml.cs", 'w', String.Format(CultureInfo.InvariantCulture, "APP: Remote configuration not found on location {0}", ApplicationData));				
+                AlbezaLogNET10.AlbezaLogNET10.Log("VLB", "App.xaml.cs", 'w', String.Format(CultureInfo.InvariantCulture, "APP: Remote configuration not found on location {0}", RemoteConfigurationFile));				
             }
 
             // Upgrade runs only while UpdateRequired is set, and it runs after the remote import.
@@ -202,17 +202,17 @@ namespace NorviVan
             // The workflow is disposed before the configuration is exported.
             CommunicationWorkflow.Instance.Dispose();
 
-            string ApplicationData = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "Melmevia", "NorviVan.exe.config");
-            if (File.Exists(ApplicationData))
+            string RemoteConfigurationFile = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "Melmevia", "NorviVan.exe.config");
+            if (File.Exists(RemoteConfigurationFile))
             {
                 AlbezaLogNET10.AlbezaLogNET10.Log("VLB", "App.xaml.cs", 'i', "APP: Remote configuration updated.");
                 
                 // Store remote configuration adjustments.
-                RemoteConfiguration.Export(ApplicationData);	
+                RemoteConfiguration.Export(RemoteConfigurationFile);	
             }
             else
             {
-                AlbezaLogNET10.AlbezaLogNET10.Log("VLB", "App.xaml.cs", 'w', String.Format(CultureInfo.InvariantCulture, "APP: Remote configuration not found on location {0}", ApplicationData));				
+                AlbezaLogNET10.AlbezaLogNET10.Log("VLB", "App.xaml.cs", 'w', String.Format(CultureInfo.InvariantCulture, "APP: Remote configuration not found on location {0}", RemoteConfigurationFile));				
             }
             
             if (m_mutex != null)

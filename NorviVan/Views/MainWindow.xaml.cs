@@ -30,11 +30,11 @@ namespace NorviVan.Views
 
 		void InitializeSystemTrayIcon()
 		{
-			string baseUrl = AppDomain.CurrentDomain.BaseDirectory;
-			m_iconNormal  = new Icon(Path.Combine(baseUrl, "Images/AlmostConnected.ico"));
-			m_iconConnected  = new Icon(Path.Combine(baseUrl, "Images/Connected.ico"));
-			m_iconAlmostConnected  = new Icon(Path.Combine(baseUrl, "Images/AlmostConnected.ico"));
-			m_iconDisconnected = new Icon(Path.Combine(baseUrl, "Images/NotConnected.ico"));
+			string baseDirectory = AppDomain.CurrentDomain.BaseDirectory;
+			m_iconNormal  = new Icon(Path.Combine(baseDirectory, "Images/AlmostConnected.ico"));
+			m_iconConnected  = new Icon(Path.Combine(baseDirectory, "Images/Connected.ico"));
+			m_iconAlmostConnected  = new Icon(Path.Combine(baseDirectory, "Images/AlmostConnected.ico"));
+			m_iconDisconnected = new Icon(Path.Combine(baseDirectory, "Images/NotConnected.ico"));
 
 			m_notifyIcon				= new NotifyIcon();
 			m_notifyIcon.Text			= Properties.Resources.MainWindow_Title;
