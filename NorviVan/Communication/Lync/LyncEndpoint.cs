@@ -390,7 +390,7 @@ namespace NorviVan.Communication.Lync
             // object, so it must not be null here.
             if (!m_bIsInitialized)
             {
-                // Lync object (m_ylncClient) has not yet been created/initialized.
+                // Lync object (m_lyncClient) has not yet been created/initialized.
                 throw new CommunicationException(LYNC_ERROR_SIGNIN_NOT_POSSIBLE);
             }
 
@@ -471,7 +471,7 @@ namespace NorviVan.Communication.Lync
 
             if (!m_bIsInitialized)
             {
-                // Lync object (m_ylncClient) has not yet been created/initialized.
+                // Lync object (m_lyncClient) has not yet been created/initialized.
                 throw new CommunicationException(LYNC_ERROR_SIGNOUT_NOT_POSSIBLE);
             }
 
