@@ -390,7 +390,7 @@ namespace NorviVan.Communication.Lync
             // object, so it must not be null here.
             if (!m_bIsInitialized)
             {
-                // Lync object (m_ylncClient) has not yet been created/initialized.
+                // Lync object (m_lyncClient) has not yet been created/initialized.
                 throw new CommunicationException(LYNC_ERROR_SIGNIN_NOT_POSSIBLE);
             }
 
@@ -471,7 +471,7 @@ namespace NorviVan.Communication.Lync
 
             if (!m_bIsInitialized)
             {
-                // Lync object (m_ylncClient) has not yet been created/initialized.
+                // Lync object (m_lyncClient) has not yet been created/initialized.
                 throw new CommunicationException(LYNC_ERROR_SIGNOUT_NOT_POSSIBLE);
             }
 
@@ -630,19 +630,19 @@ namespace NorviVan.Communication.Lync
                     // the four listed returns an empty list after a warning.
                     if (Properties.Settings.Default.Language == "en-US")
                     {
-                        return (m_lyncClient.Self.GetPublishableCustomAvailabilityStates(1033) as IList<CustomAvailabilityState>);
+                        return m_lyncClient.Self.GetPublishableCustomAvailabilityStates(1033);
                     }
                     else if (Properties.Settings.Default.Language == "de-DE")
                     {
-                        return (m_lyncClient.Self.GetPublishableCustomAvailabilityStates(1031) as IList<CustomAvailabilityState>);
+                        return m_lyncClient.Self.GetPublishableCustomAvailabilityStates(1031);
                     }
                     else if (Properties.Settings.Default.Language == "nl-BE")
                     {
-                        return (m_lyncClient.Self.GetPublishableCustomAvailabilityStates(2067) as IList<CustomAvailabilityState>);
+                        return m_lyncClient.Self.GetPublishableCustomAvailabilityStates(2067);
                     }
                     else if (Properties.Settings.Default.Language == "fr-FR")
                     {
-                        return (m_lyncClient.Self.GetPublishableCustomAvailabilityStates(1036) as IList<CustomAvailabilityState>);
+                        return m_lyncClient.Self.GetPublishableCustomAvailabilityStates(1036);
                     }
                     else
                     {
@@ -1007,7 +1007,7 @@ namespace NorviVan.Communication.Lync
                 }
 
                 // The held call is flagged before it is put on hold. The flag is read by
-                // LyncConversation, whose handling is not part of this file.
+                // CommunicationWorkflow when it reports the hold.
                 activeConversation.OnHoldPendTransfer = true;
 
                 PutConversationOnHold(activeConversation.CallHandle);
@@ -1385,14 +1385,14 @@ namespace NorviVan.Communication.Lync
                     string statusMessage = (string)self.GetContactInformation(ContactInformationType.NotesText);
                     string statusMessageId = (string)self.GetContactInformation(ContactInformationType.ActivityId);
                     List<LocaleString> locales = new List<LocaleString>();
-                    object inforamtion = self.GetContactInformation(ContactInformationType.NotesLocalized);
+                    object notesLocalized = self.GetContactInformation(ContactInformationType.NotesLocalized);
 
-                    if (inforamtion != null)
+                    if (notesLocalized != null)
                     {
                         // If NotesLocalized is not a List<object>, the cast gives null and the
                         // foreach throws NullReferenceException. Items that are not LocaleString
                         // are added as null entries.
-                        List<object> list = inforamtion as List<object>;
+                        List<object> list = notesLocalized as List<object>;
 
                         foreach (object obj in list)
                         {
@@ -1856,8 +1856,8 @@ namespace NorviVan.Communication.Lync
             // Input that parses as an Int64 gets a "tel:" prefix, for example "4711" becomes
             // "tel:4711" and "+4930123456789" becomes "tel:+4930123456789". Anything else, such as
             // a "sip:" URI, is passed through unchanged.
-            long headingNumber = 0;
-            if (Int64.TryParse(strDialedNumber, out headingNumber))
+            long number = 0;
+            if (Int64.TryParse(strDialedNumber, out number))
             {
                 return "tel:" + strDialedNumber;
             }
